@@ -1,0 +1,20 @@
+namespace TeltaRio
+{
+    static class Globals
+    {
+        #region Enums
+
+        internal enum SurfaceTreeNodeType
+        {
+            Solution,
+            MainDirectory,
+            MissingMainDirectory,
+            SubDirectory,
+            Alarms,
+            Table,
+            Trend
+        }
+
+        #endregion Enums
+    }
+}

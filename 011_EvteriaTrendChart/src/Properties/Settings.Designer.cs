@@ -1,0 +1,38 @@
+namespace Evteria.TrendChart.Properties {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public global::Xceed.Chart.Standard.View ChartView {
+            get {
+                return ((global::Xceed.Chart.Standard.View)(this["ChartView"]));
+            }
+            set {
+                this["ChartView"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public global::System.Collections.ArrayList ChartCtrlButtons {
+            get {
+                return ((global::System.Collections.ArrayList)(this["ChartCtrlButtons"]));
+            }
+            set {
+                this["ChartCtrlButtons"] = value;
+            }
+        }
+    }
+}
