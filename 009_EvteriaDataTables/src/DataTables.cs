@@ -92,7 +92,7 @@ namespace Evteria.DataTables
             { throw new DataTablesExceptions("Failed reading DataTables structure from PLC", DataTablesExceptions.DataTablesException.ReadTablesStructuresFailed); }
             #endregion
 
-            if (readOptions == DataTablesReadOptions.ReadJustStructure)
+            if (readOptions == DataTablesReadOptions.StructureOnly)
             {
                 //creates just the tables structure without reading actual data                
                 try { createTablesColFromDesignBlock(designBinData); }

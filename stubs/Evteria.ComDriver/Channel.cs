@@ -1,0 +1,13 @@
+// Stand-in for the controller's communication library (Evteria.ComDriver): the communication channel.
+namespace Evteria.ComDriver.CommunicationLayers
+{
+	public abstract class Channel
+	{
+		public bool Connected { get; protected set; }
+
+		public virtual void Disconnect()
+		{
+			Connected = false;
+		}
+	}
+}
