@@ -33,9 +33,8 @@ namespace LantaBex {
                 j = 0;
                 foreach (Field f in pColumn.Cells[i].Fields) {
                     try {
-                        if (pColumn.Type == FieldType.eFT_Timer) {
-                            // Timer text is turned into the timer value before it is stored,
-                            // unlike SetColumnData, which stores the text as given.
+                        if (pColumn.Type == FieldType.Timer) {
+                            // Timer text is turned into the timer value before it is stored.
                             f.Value = FormatsConverter.TimerValueFromString(pElementVals[j++]);
                         } else
                             f.Value = pElementVals[j++];
@@ -54,7 +53,10 @@ namespace LantaBex {
                 j = 0;
                 foreach (Field f in pColumn.Cells[pStartRow + i].Fields) {
                     try {
-                        f.Value = pColumnVals[i][j++];
+                        if (pColumn.Type == FieldType.Timer)
+                            f.Value = FormatsConverter.TimerValueFromString(pColumnVals[i][j++]);
+                        else
+                            f.Value = pColumnVals[i][j++];
                     } catch { }
                 }
             }
@@ -72,31 +74,31 @@ namespace LantaBex {
             // Types not listed, such as the address types, give 0.
             int temp = 0;
             switch (pType) {
-                case FieldType.eFT_Flags:
+                case FieldType.Boolean:
                     temp = (byte)1;
                     break;
-                case FieldType.eFT_Byte:
+                case FieldType.Byte:
                     temp = (byte)3;
                     break;
-                case FieldType.eFT_String:
+                case FieldType.String:
                     temp = (byte)1;
                     break;
-                case FieldType.eFT_Float:
+                case FieldType.Float:
                     temp = (byte)10;
                     break;
-                case FieldType.eFT_Long:
+                case FieldType.Int32:
                     temp = (byte)10;
                     break;
-                case FieldType.eFT_DW:
+                case FieldType.UInt32:
                     temp = (byte)10;
                     break;
-                case FieldType.eFT_Unsigned_Integer:
+                case FieldType.UInt16:
                     temp = (byte)5;
                     break;
-                case FieldType.eFT_Integer:
+                case FieldType.Int16:
                     temp = (byte)6;
                     break;
-                case FieldType.eFT_Timer:
+                case FieldType.Timer:
                     temp = (byte)11;
                     break;
             }
@@ -107,11 +109,11 @@ namespace LantaBex {
         private static bool prvIsDataTypeRealNum(FieldType pType) {
             bool temp = false;
             switch (pType) {
-                case FieldType.eFT_Byte:
-                case FieldType.eFT_Long:
-                case FieldType.eFT_Integer:
-                case FieldType.eFT_DW:
-                case FieldType.eFT_Unsigned_Integer:
+                case FieldType.Byte:
+                case FieldType.Int32:
+                case FieldType.Int16:
+                case FieldType.UInt32:
+                case FieldType.UInt16:
                     temp = true;
                     break;
                 default:
@@ -129,15 +131,15 @@ namespace LantaBex {
             bool temp = true;
             switch (pType) {
                 case 0:
-                case FieldType.eFT_Flags:
-                case FieldType.eFT_Byte:
-                case FieldType.eFT_String:
-                case FieldType.eFT_Float:
-                case FieldType.eFT_Long:
-                case FieldType.eFT_DW:
-                case FieldType.eFT_Unsigned_Integer:
-                case FieldType.eFT_Integer:
-                case FieldType.eFT_Timer:
+                case FieldType.Boolean:
+                case FieldType.Byte:
+                case FieldType.String:
+                case FieldType.Float:
+                case FieldType.Int32:
+                case FieldType.UInt32:
+                case FieldType.UInt16:
+                case FieldType.Int16:
+                case FieldType.Timer:
                     temp = false;
                     break;
                 default:
@@ -155,26 +157,26 @@ namespace LantaBex {
             int temp = 0;
 
             switch (pType) {
-                case FieldType.eFT_Flags:
-                case FieldType.eFT_Byte:
+                case FieldType.Boolean:
+                case FieldType.Byte:
                     temp = 1;
                     break;
 
-                case FieldType.eFT_String:
+                case FieldType.String:
                     temp = 1;
                     break;
-                case FieldType.eFT_Float:
+                case FieldType.Float:
                     temp = 4;
                     break;
-                case FieldType.eFT_Long:
-                case FieldType.eFT_DW:
+                case FieldType.Int32:
+                case FieldType.UInt32:
                     temp = 4;
                     break;
-                case FieldType.eFT_Integer:
-                case FieldType.eFT_Unsigned_Integer:
+                case FieldType.Int16:
+                case FieldType.UInt16:
                     temp = 2;
                     break;
-                case FieldType.eFT_Timer:
+                case FieldType.Timer:
                     temp = 12;
                     break;
                 default:
@@ -281,49 +283,6 @@ namespace LantaBex {
             val = newStr.ToString().ToCharArray();
             Array.Reverse(val);
             return new string(val);
-        }
-
-        /// <summary>
-        /// Overload for enFieldTypes; it must treat the same integer types as comparable as the
-        /// FieldType version.
-        /// </summary>
-        private static bool prvIsDataTypeRealNum(enFieldTypes pType) {
-            bool temp = false;
-            switch (pType) {
-                case enFieldTypes.eFT_Byte:
-                case enFieldTypes.eFT_Long:
-                case enFieldTypes.eFT_Integer:
-                case enFieldTypes.eFT_DW:
-                case enFieldTypes.eFT_Unsigned_Integer:
-                    temp = true;
-                    break;
-                default:
-                    temp = false;
-                    break;
-            }
-            return temp;
-        }
-
-        internal static bool IsPartOfProject(enFieldTypes pType) {
-            bool temp = true;
-            switch (pType) {
-                case 0:
-                case enFieldTypes.eFT_Flags:
-                case enFieldTypes.eFT_Byte:
-                case enFieldTypes.eFT_String:
-                case enFieldTypes.eFT_Float:
-                case enFieldTypes.eFT_Long:
-                case enFieldTypes.eFT_DW:
-                case enFieldTypes.eFT_Unsigned_Integer:
-                case enFieldTypes.eFT_Integer:
-                case enFieldTypes.eFT_Timer:
-                    temp = false;
-                    break;
-                default:
-                    temp = true;
-                    break;
-            }
-            return temp;
         }
 
     }

@@ -24,7 +24,7 @@ namespace PelbenorExports
             m_Error = null;
             m_FS = null;
             m_SW = null;
-            m_ExportResult = enExportReport.ExportSuccess;
+            m_ExportResult = enExportReport.eER_NoError;
         }
 
         public enExportReport ExportTo(string pFilePath, List<string> pData, out Error pErr)
@@ -35,7 +35,7 @@ namespace PelbenorExports
 
             // When the file or writer could not be opened the write is skipped, but prvClose still
             // runs and the recorded error is returned.
-            if (m_ExportResult == enExportReport.ExportSuccess)
+            if (m_ExportResult == enExportReport.eER_NoError)
             {
                 // The write runs on a dedicated STA thread and Join blocks the caller until every
                 // line has been written.
@@ -63,7 +63,7 @@ namespace PelbenorExports
             {
                 Ex.Source = this.GetType().ToString();
                 m_Error = new Error(Globals.MsgBoxWithLogOption, Ex);
-                m_ExportResult = enExportReport.ExportFail;
+                m_ExportResult = enExportReport.eER_Error;
                 return;
             }
             try
@@ -74,7 +74,7 @@ namespace PelbenorExports
             {
                 Ex.Source = this.GetType().ToString();
                 m_Error = new Error(Globals.MsgBoxWithLogOption, Ex);
-                m_ExportResult = enExportReport.ExportFail;
+                m_ExportResult = enExportReport.eER_Error;
                 return;
             }
         }

@@ -93,7 +93,7 @@ namespace PelbenorExports
                 // Source is overwritten only after the message is built, so the message still
                 // holds the original source.
                 e.Source = this.GetType().ToString();
-                m_Error = new Error(enErrorType.GeneralException, e);
+                m_Error = new Error(enErrorType.eET_Abort, e);
                 return false;
             }
         }

@@ -39,7 +39,7 @@ namespace PelbenorExports {
 
         public ExcelWriterLateBind() {
             m_excelApplication = new ExcelApp();
-            m_ExportResult = enExportReport.ExportSuccess;
+            m_ExportResult = enExportReport.eER_NoError;
         }
 
         protected virtual bool ActivateExcel() {
@@ -53,7 +53,7 @@ namespace PelbenorExports {
                 prvBuildErrorMessageFromException(Ex);
                 Ex.Source = GetType().ToString();
                 _err = new Error(Globals.MsgBoxWithLogOption, Ex);
-                m_ExportResult = enExportReport.ExportFail;
+                m_ExportResult = enExportReport.eER_Error;
                 return false;
             }
         }
@@ -76,7 +76,7 @@ namespace PelbenorExports {
 
         public enExportReport WriteDataFromClipboard(string pFileName, string pTableName, string pFromRow, int pNumOfRows, string pFromCol, int pNumOfCols) {
             _currFuncName = "WriteDataFromClipboard";
-            m_ExportResult = enExportReport.ExportSuccess;
+            m_ExportResult = enExportReport.eER_NoError;
 
             if (ActivateExcel()) {
                 try {
@@ -85,7 +85,7 @@ namespace PelbenorExports {
                     prvBuildErrorMessageFromException(Ex);
                     Ex.Source = GetType().ToString();
                     _err = new Error(Globals.MsgBoxWithLogOption, Ex);
-                    m_ExportResult = enExportReport.ExportFail;
+                    m_ExportResult = enExportReport.eER_Error;
                 }
             }
             return m_ExportResult;
@@ -202,7 +202,7 @@ namespace PelbenorExports {
                 // throws.
                 _busy = true;
                 m_FilePathStr = input.FilePathStr;
-                m_ExportResult = enExportReport.ExportSuccess;
+                m_ExportResult = enExportReport.eER_NoError;
                 // Converts the numeric start column into a column letter for the range calls
                 // below.
                 m_FromColumn = ExcelServices.ComputeColumnLetter(input.FromCol, 0);
@@ -210,7 +210,7 @@ namespace PelbenorExports {
                 prvGridToExcel(input.Grid);
 
                 // Only a successful paste is saved; otherwise Excel is closed without saving.
-                if (m_ExportResult == enExportReport.ExportSuccess) {
+                if (m_ExportResult == enExportReport.eER_NoError) {
                     SaveAndExitExcel(m_FilePathStr);
                 } else {
                     m_excelApplication.CloseExcel();
@@ -224,7 +224,7 @@ namespace PelbenorExports {
 
             prvCopyFromGridPasteToExcel(pGrid);
 
-            if (m_ExportResult == enExportReport.ExportSuccess) {
+            if (m_ExportResult == enExportReport.eER_NoError) {
                 //just to be on the safe side
                 try {
                     // Bolds only the header row; formatting failures are swallowed so they never
@@ -247,7 +247,7 @@ namespace PelbenorExports {
                 Exception exc = new Exception("Data source is unavailable");
                 exc.Source = GetType().ToString();
                 _err = new Error(Globals.MsgBoxWithLogOption, exc);
-                m_ExportResult = enExportReport.ExportFail;
+                m_ExportResult = enExportReport.eER_Error;
                 return;
             }
 
@@ -269,7 +269,7 @@ namespace PelbenorExports {
                     //Fix for "Requested Clipboard operation did not succeed" exception
                     e.Source = GetType().ToString();
                     _err = new Error(Globals.MsgBoxWithLogOption, e);
-                    m_ExportResult = enExportReport.ExportFail;
+                    m_ExportResult = enExportReport.eER_Error;
                     return;
                 }
             }
@@ -284,7 +284,7 @@ namespace PelbenorExports {
                 prvBuildErrorMessageFromException(e);
                 e.Source = GetType().ToString();
                 _err = new Error(Globals.MsgBoxWithLogOption, e);
-                m_ExportResult = enExportReport.ExportFail;
+                m_ExportResult = enExportReport.eER_Error;
             }
         }
 
@@ -316,7 +316,7 @@ namespace PelbenorExports {
                 prvBuildErrorMessageFromException(Ex);
                 Ex.Source = GetType().ToString();
                 _err = new Error(Globals.MsgBoxWithLogOption, Ex);
-                m_ExportResult = enExportReport.ExportFail;
+                m_ExportResult = enExportReport.eER_Error;
                 return false;
             }
         }

@@ -70,7 +70,9 @@ namespace VelmeVan
         private void frmBoundsRetriever_FormClosing(object sender, FormClosingEventArgs e)
         {
             bool valid = false;
-            if (this._OK)
+            // Checks OK's DialogResult rather than the click flag: Mono raises FormClosing from the
+            // DialogResult setter, before the button's Click handler has run.
+            if (this.DialogResult == DialogResult.OK)
             {
                 // Cleared first so a later close is checked only after OK is pressed again.
                 this._OK = false;

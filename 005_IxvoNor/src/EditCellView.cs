@@ -5,6 +5,7 @@ using Infragistics.Win.UltraWinToolbars;
 using Evteria.DataTables;
 using Evteria.DataTables.Columns;
 using Evteria.DataTables.Collections;
+using ColumnServer = LantaBex.ColumnServer;
 using LantaBex.Objects;
 
 namespace IxvoNor
@@ -162,6 +163,7 @@ namespace IxvoNor
         private void setMinMaxLabels()
         {
             Column col = m_Table.Columns[cboColumns.SelectedIndex];
+            lblTypeValue.Text = col.Type.ToString();
             switch (col.Type)
             {
                 case FieldType.Boolean://>>> boolean is limited to 0 and 1
@@ -171,20 +173,20 @@ namespace IxvoNor
                     }
                     break;
 
-                case FieldType.BCD:
-                case FieldType.Float:
-                case FieldType.Integer:
-                case FieldType.Long:
-                case FieldType.LongLong:
+                case FieldType.Int16:
+                case FieldType.UInt16:
+                case FieldType.Byte:
+                case FieldType.Int32:
+                case FieldType.UInt32:
                     {
-                        // Columns of these types must be ColumnNumeric; any other class throws
-                        // InvalidCastException here.
+                        // Columns of these types are ColumnNumeric.
                         ColumnNumeric colNum = (ColumnNumeric)col;
                         lblMinVal.Text = colNum.Min.ToString();
                         lblMaxVal.Text = colNum.Max.ToString();
                     }
                     break;
 
+                case FieldType.Float://>>> ColumnFloat has no range
                 case FieldType.String:
                 case FieldType.Timer:
                 default://>>> no min & max for other types
@@ -355,20 +357,15 @@ namespace IxvoNor
                         if (Convert.ToBoolean(field.Value)) return "1";
                         else return "0";
                     }
-                case FieldType.BCD:
-                case FieldType.Integer:
+                case FieldType.Int16:
+                case FieldType.UInt16:
+                case FieldType.Byte:
                 case FieldType.Float:
-                case FieldType.Long:
-                case FieldType.LongLong:
+                case FieldType.Int32:
+                case FieldType.UInt32:
                     {
                         return field.Value.ToString();
                     }                    
-                    
-                case FieldType.Float2Variable:
-                case FieldType.Integer2Variable:
-                    {
-                        return field.Value.ToString();
-                    }
                     
                 case FieldType.String:
                     {

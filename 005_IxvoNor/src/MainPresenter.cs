@@ -10,10 +10,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Evteria.DataTables;
 using Evteria.DataTables.Columns;
-using Globalization.DataStore;
 using Evteria.DataTables.Collections;
-using Infragistics.Documents.Excel;
-using LantaBex;
 using System.Threading;
 using System.Globalization;
 
@@ -354,15 +351,15 @@ MessageBoxIcon.Warning
             Type t;
             switch (col.Type)
             {
-                case FieldType.BOOL:
-                case FieldType.INT32:
-                case FieldType.INT16:
-                case FieldType.UINT16:
-                case FieldType.UINT32:
-                case FieldType.INT64:
+                case FieldType.Boolean:
+                case FieldType.Int32:
+                case FieldType.Int16:
+                case FieldType.UInt16:
+                case FieldType.UInt32:
+                case FieldType.Byte:
                     t = typeof(Int64);
                     break;
-                case FieldType.REAL:
+                case FieldType.Float:
                     t = typeof(Single);
                     break;
                 default: t = typeof(String); break;
@@ -430,7 +427,7 @@ MessageBoxIcon.Warning
                         {
                             // Only STRING values are quoted; quotes inside a value are written as
                             // they are.
-                            if (table.Columns[col].Type == FieldType.STRING)
+                            if (table.Columns[col].Type == FieldType.String)
                             {
                                 sb.Append("\"");
                                 sb.Append(getStringValueFromField(field, table, col));
@@ -440,7 +437,7 @@ MessageBoxIcon.Warning
                         }
                         else
                         {
-                            if (table.Columns[col].Type == FieldType.STRING)
+                            if (table.Columns[col].Type == FieldType.String)
                             {
                                 sb.Append("\"");
                                 sb.Append(getStringValueFromField(field, table, col));
@@ -623,39 +620,25 @@ MessageBoxIcon.Warning
         {
             switch (table.Columns[colIndex].Type)
             {
-                case FieldType.BOOL:
+                case FieldType.Boolean:
                     if (Convert.ToBoolean(field.Value)) return "1";
                     else return "0";
-                case FieldType.INT32:
-                case FieldType.INT16:
-                case FieldType.UINT16:
-                case FieldType.UINT32:
-                case FieldType.INT64:
+                case FieldType.Int32:
+                case FieldType.Int16:
+                case FieldType.UInt16:
+                case FieldType.UInt32:
                     {
                         return field.Value.ToString();
                     }
 
-                case FieldType.REAL:
+                case FieldType.Float:
                     return field.Value.ToString();
 
-                case FieldType.STRING:
+                case FieldType.String:
                     return field.Value.ToString();
                 case FieldType.Timer:
                     return FormatsConverter.TimerValueToString(Convert.ToUInt32(field.Value));
-                case FieldType.INT8:
-                case FieldType.UINT8:
-                case FieldType.UINT64:
-                case FieldType.BIT8:
-                case FieldType.BIT10:
-                case FieldType.BIT12:
-                case FieldType.BIT14:
-                case FieldType.BIT16:
-                case FieldType.BIT20:
-                case FieldType.BIT24:
-                case FieldType.BIT28:
-                case FieldType.BIT32:
-                case FieldType.BIT48:
-                case FieldType.BIT64:
+                case FieldType.Byte:
                     {
                         
                         // Values that do not fit an Int32 throw here; negative values are shown as
@@ -738,26 +721,25 @@ MessageBoxIcon.Warning
         {
             switch (table.Columns[colIndex].Type)
             {
-                case FieldType.BOOL:
+                case FieldType.Boolean:
                     bool retVal = false;
                     int num = Convert.ToInt32(value);
                     // Odd numbers become true and even numbers false, so "1" is true and "2" is
                     // false; "-1" gives a remainder of -1 and becomes false.
                     if (num % 2 == 1) retVal = true;
                     return retVal;
-                case FieldType.INT32:
-                case FieldType.INT16:
-                case FieldType.UINT16:
-                case FieldType.UINT32:
-                case FieldType.INT64:
+                case FieldType.Int32:
+                case FieldType.Int16:
+                case FieldType.UInt16:
+                case FieldType.UInt32:
                     // All integer kinds come back as Int64; any range limit is left to the field
                     // setter.
                     return Convert.ToInt64(value);
 
-                case FieldType.REAL:
+                case FieldType.Float:
                     return Convert.ToSingle(value);
 
-                case FieldType.STRING:
+                case FieldType.String:
                     return value;
                 
                 case FieldType.Timer:

@@ -12,6 +12,7 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
 using Evteria.DataTables;
+using Tools;
 
 namespace IxvoNor
 {
@@ -220,10 +221,10 @@ namespace IxvoNor
                 switch (fi.Extension.ToUpper())
                 {
                     case ".FDT":
-                        dataTables = new DataTables(filePath, FileType.Fdt);
+                        dataTables = new DataTables(filePath, FileType.FDT);
                         break;
                     case ".UDT":
-                        dataTables = new DataTables(filePath, FileType.Udt);
+                        dataTables = new DataTables(filePath, FileType.UDT);
                         break;
                     default:
                         MessageBox.Show("Unknown file type. Please choose either FDT or UDT file.", "Data Tables Editor",
@@ -301,10 +302,10 @@ namespace IxvoNor
                 switch (fi.Extension.ToUpper())
                 {
                     case ".FDT":
-                        dataTables.Save(filePath, FileType.Fdt);
+                        dataTables.Save(filePath, FileType.FDT);
                         break;
                     case ".UDT":
-                        dataTables.Save(filePath, FileType.Udt);
+                        dataTables.Save(filePath, FileType.UDT);
                         break;
                     default:
                         MessageBox.Show("Unknown file format. Please choose either FDT or UDT file.", "Data Tables Editor",

@@ -3,7 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Evteria.ComDriver;
-using Evteria.ComDriver.SD;
+using static Evteria.ComDriver.SD;
+using Tools;
 
 namespace NorlaTor
 {
@@ -215,6 +216,37 @@ namespace NorlaTor
 
         }
 
+
+        /// <summary>
+        /// Opens the configured channel. A listener only starts listening here, and the explorer
+        /// gets its PLC when one calls in; serial and calling Ethernet hand the PLC over at once.
+        /// Settings stay disabled while the link is open.
+        /// </summary>
+        private bool connect()
+        {
+            CommunicationSettings comSettings = new CommunicationSettings();
+            PlcComConfig comConfig = comSettings.GetPlcComConfig();
+
+            if (comConfig.Channel is EthernetListener)
+            {
+                connectWithListener(comConfig);
+                // connectWithListener clears the flag when the port could not be opened.
+                return connected;
+            }
+
+            try
+            {
+                m_PLC = PLCFactory.GetPLC(comConfig);
+                sdCardExplorer1.Plc = m_PLC;
+                this.ultraToolbarsManager1.Tools["toolComSettings"].SharedProps.Enabled = false;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return false;
+            }
+        }
 
         private void connectWithListener(PlcComConfig plcComConfig)
         {
@@ -564,7 +596,7 @@ namespace NorlaTor
             this.sdCardExplorer1.Plc = null;
             this.sdCardExplorer1.Size = new System.Drawing.Size(683, 346);
             this.sdCardExplorer1.TabIndex = 0;
-            this.sdCardExplorer1.WorkingMode = Evteria.SdCardExplorer.SdCardExplorer.enWorkingMode.Ethernet;
+            this.sdCardExplorer1.WorkingMode = Evteria.SdCardExplorer.SdCardExplorer.enWorkingMode.SdBrowsing;
             // 
             // _MainView_Toolbars_Dock_Area_Left
             // 

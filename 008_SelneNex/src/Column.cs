@@ -1,7 +1,9 @@
 using System;
+using Evteria.DataTables;
 
 namespace SelneNex
 {
+#if OWN_COPIES // 009's FieldType and FormatView are used
     public enum FieldType
     {
         NotDefined,
@@ -36,6 +38,7 @@ namespace SelneNex
         HexDecimal,
         Binary
     }
+#endif
     /// <summary>
     /// Base class for typed table columns. Validation, defaults and casting are reached only
     /// through the explicit IValidator members.

@@ -1,4 +1,5 @@
 using System;
+using Evteria.DataTables;
 
 namespace SelneNex
 {

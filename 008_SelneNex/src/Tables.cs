@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
+using Evteria.DataTables;
+using Evteria.DataTables.Collections;
+using ByteBits = Evteria.DataTables.DataTables.ByteBits;
 
 namespace SelneNex
 {

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.IO;
+using Evteria.DataTables;
+using Evteria.DataTables.Collections;
 
 namespace SelneNex
 {
@@ -283,7 +285,7 @@ namespace SelneNex
                                         newDataPage.RemainigBytesCountForCurrentCollection = currPage.RemainigBytesCountForCurrentCollection;
                                         newDataPage.RemainingBytesCountForPage = PAGE_ROWS_COUNT * rowSize;
                                         tbl.Pages.Add(newDataPage);
-                                        newDataPage.Index = tbl.Pages.Count;
+                                        newDataPage.Index = tbl.Pages.Count - 1;
 
                                         if (bytesCountForNewPage == 0)
                                         {

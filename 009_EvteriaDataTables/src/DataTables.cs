@@ -1177,7 +1177,7 @@ namespace Evteria.DataTables
         /// A method which verifies if a byte array (string) contains INVALID file name characters
         /// </summary>
         /// <param name="pByteArray">The byte array</param>
-        private bool isByteArrayContainFileNameChars(byte[] pByteArray)
+        internal static bool isByteArrayContainFileNameChars(byte[] pByteArray)
         {
             bool arrayContains = false; //asssume false
             List<char> invalidFileNameChars = new List<char>(Path.GetInvalidFileNameChars());
@@ -1200,7 +1200,7 @@ namespace Evteria.DataTables
             return arrayContains;
         }//isByteArrayContainFileNameChars
 
-        private string byteArrayToHexString(byte[] pByteArr, int pStart, int pLength, bool pStopAtNull)
+        internal static string byteArrayToHexString(byte[] pByteArr, int pStart, int pLength, bool pStopAtNull)
         {
             int endIndex = pByteArr.Length - 1;
             if (pStopAtNull)
@@ -1224,7 +1224,7 @@ namespace Evteria.DataTables
             return tempBuilder.ToString();
         }//byteArrayToHexString
 
-        private string byteArrToString(byte[] pByteArr, int pStart, int pLength, bool pStopAtNull) //used on file open
+        internal static string byteArrToString(byte[] pByteArr, int pStart, int pLength, bool pStopAtNull) //used on file open
         {
             string returnStr = "";
             if ((pStart + pLength <= pByteArr.Length) && pLength > 0 && pStart >= 0)
@@ -1962,7 +1962,6 @@ namespace Evteria.DataTables
             tempDownloadTopic.AddRange(BitConverter.GetBytes(tableDesignForFile.Length));
             tempDownloadTopic.AddRange(tmpListPart);
             tempDownloadTopic.AddRange(tableDesignForFile);
-            tempDownloadTopic.AddRange(new byte[16]);
 
             fileBinData.AddRange(BitConverter.GetBytes(tempDownloadTopic.Count())); //set raw data size in the header
 
@@ -2444,7 +2443,7 @@ namespace Evteria.DataTables
 
 
 
-        private int calcChecksum(byte[] binData)
+        internal static int calcChecksum(byte[] binData)
         {
             int checksum = 0x00000000;
             for (int i = 0; i < binData.Length; i += 2)

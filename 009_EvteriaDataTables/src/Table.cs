@@ -809,7 +809,7 @@ namespace Evteria.DataTables
 
             BinaryRequest ReadBinary = new BinaryRequest()
             {
-                Address = startAddress,
+                Address = startAddress + wholeRowSize * row1,
                 CommandCode = 5,            //0 = Input, 1 = Output, 2 = Internal, 5 = Retentive, 6 = Flash, 7 = Modbus Extended Range
                 ElementsCount = wholeRowSize * (row2 - row1 + 1),
                 ChunkSizeAlignment = 2
@@ -826,7 +826,7 @@ namespace Evteria.DataTables
                 return ReadBinary.IncomingBuffer;
             for (int i = row1; i <= row2; i++)
             {
-                Array.Copy(ReadBinary.IncomingBuffer, i * wholeRowSize, data, i * numberOfBytesToReadInRow, numberOfBytesToReadInRow);
+                Array.Copy(ReadBinary.IncomingBuffer, (i - row1) * wholeRowSize + SizeOfCols(0, col1 - 1, partOfProject: true), data, (i - row1) * numberOfBytesToReadInRow, numberOfBytesToReadInRow);
             }
 
             return data;

@@ -1008,8 +1008,8 @@ namespace Evteria.SdCardExplorer
                 System.Runtime.Remoting.Messaging.AsyncResult asyncResult = (System.Runtime.Remoting.Messaging.AsyncResult)result;
                 downloadFilesAndFoldersDelegate del = (downloadFilesAndFoldersDelegate)asyncResult.AsyncDelegate;
 
-                // The AsyncState carries the caller's completion callback. It is read before
-                // EndInvoke so it still runs when the download throws.
+                // The AsyncState carries the caller's completion callback. It runs only when the
+                // download succeeded, so an error or abort text stays shown.
                 callback = (MethodInvoker)asyncResult.AsyncState;
 
                 del.EndInvoke(result);
@@ -1017,6 +1017,7 @@ namespace Evteria.SdCardExplorer
             }
             catch (Exception ex)
             {
+                callback = null;
                 this.m_Notifiy.StatusText = "ERROR: " + ex.Message;
                 this.m_Notifiy.StatusTextColor = ERROR_COLOR;
             }

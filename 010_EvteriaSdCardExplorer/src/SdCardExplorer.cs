@@ -10,7 +10,7 @@ using System.ComponentModel;
 
 using Infragistics.Win.UltraWinToolbars;
 using Evteria.ComDriver;
-using Evteria.ComDriver.SD;
+using static Evteria.ComDriver.SD;
 using SdFile = Evteria.ComDriver.SD.File;
 
 namespace Evteria.SdCardExplorer
@@ -859,8 +859,8 @@ namespace Evteria.SdCardExplorer
         }
 
         /// <summary>
-        /// Reads the whole folder selected in the tree. dirText is the home directory root (empty
-        /// relative path), and the folder itself carries its place below it.
+        /// Reads the whole folder selected in the tree. dirText is the path of the folder's parent,
+        /// to which the folder's own name is joined.
         /// </summary>
         private void downloadSelectedFolder()
         {
@@ -884,7 +884,7 @@ namespace Evteria.SdCardExplorer
             Folder selectedfolder = m_BrowserPresenter.GetSdFolderFromPath(folderPath);
             selectedFolers.Add(selectedfolder);
 
-            string dirText = ExplorerPresenter.GetFullPathFromHomeDirAndPath(HomeDirectory, "");
+            string dirText = ExplorerPresenter.GetFullPathFromHomeDirAndPath(HomeDirectory, treeFolders.SelectedNode.Parent == null ? "" : treeFolders.SelectedNode.Parent.FullPath);
             m_BrowserPresenter.DownloadFilesAndFolders(dirText, selectedFiles, selectedFolers, folderBrowserDialog1.FileName, true, null);
         }
 

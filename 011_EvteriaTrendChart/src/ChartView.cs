@@ -8,7 +8,7 @@ using Xceed.Grid;
 namespace Evteria.TrendChart
 {
     enum MoveType { Next, Last, Previous, First }
-    enum PlayType { Foward, Backward }
+    enum PlayType { Forward, Backward }
     /// <summary>
     /// Contract the chart form implements so chart logic can drive navigation, curve display, the
     /// grid and messages.

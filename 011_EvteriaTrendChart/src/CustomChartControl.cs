@@ -125,7 +125,7 @@ namespace Evteria.TrendChart {
                 return Export2ExcelCallback.Invoke(m_presenter.GetSelectedTrendForExportToExcel());
             }
             // Nothing is exported when no callback is registered.
-            return enExportReport.Failed;
+            return enExportReport.eER_Error;
         }
 
         public List<string> ConvertedFiles {
@@ -580,9 +580,9 @@ namespace Evteria.TrendChart {
             this.increasePageSizeButton.Enabled = value;
             this.decreasePageSizeButton.Enabled = value;
             this.tbCurrentPage.Enabled = value;
-            // true re-enables the controls and reports PlayCompleted. false disables them for
-            // playback and reports PlayStarted.
-            enMainFormMsgCode msgCode = (value)?enMainFormMsgCode.PlayCompleted : enMainFormMsgCode.PlayStarted;
+            // true re-enables the controls and reports eMFMC_TrendPlayStop. false disables them for
+            // playback and reports eMFMC_TrendPlayStart.
+            enMainFormMsgCode msgCode = (value)?enMainFormMsgCode.eMFMC_TrendPlayStop : enMainFormMsgCode.eMFMC_TrendPlayStart;
             _onSendMessageCallback(msgCode);
         }
         #endregion
@@ -671,7 +671,7 @@ namespace Evteria.TrendChart {
         /// Starts the playing of a trend
         /// </summary>
         private void playButton_Click(object sender, EventArgs e) {
-            this.m_presenter.Play(PlayType.Foward);
+            this.m_presenter.Play(PlayType.Forward);
         }
        /// <summary>
        /// instantly stop the playing

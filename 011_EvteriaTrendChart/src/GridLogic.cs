@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Xceed.Grid;
 using Xceed.Grid.Collections;
-using EvteriaTools.TrendChart.UIClasses;
 
 namespace Evteria.TrendChart
 {
@@ -207,9 +206,9 @@ namespace Evteria.TrendChart
                 newAdded.Add(row);
             }
 
-            // The first group's title is overwritten on every call. For example, it reads "3 - (
-            // 120 samples ) ".
-            m_grid.Groups[0].Title = trend.TrendNumber.ToString() + " - ( " + trend.TotalNumberOfSamples.ToString() + " samples ) ";
+            // The first group's title is overwritten on every call. For example, it reads "Trend 3 -
+            // ( 120 samples ) ", the shape CommonLogic.GetTrendNumberFromGroupTitle reads back.
+            m_grid.Groups[0].Title = "Trend " + trend.TrendNumber.ToString() + " - ( " + trend.TotalNumberOfSamples.ToString() + " samples ) ";
 
             return newAdded;
         }

@@ -656,6 +656,7 @@ namespace Evteria.TrendChart
             }
 
             m_currentPage = Convert.ToInt32(m_chartView.CurrentPageText);
+            m_firstSampleIndex = (m_currentPage - 1) * m_pageSize;
             _drawCurvesInChart();
         }
 

@@ -42,7 +42,7 @@ namespace Evteria.TrendChart
         /// End time is the start plus samples × SampleTime × 100 ms. For example, 120 samples at
         /// SampleTime 5 end 60,000 ms, one minute, after the start.
         /// </summary>
-        public DateTime EndTime { get { return m_startTime.AddMilliseconds(TotalNumberOfSamples * 100 * SampleTime); } }
+        public DateTime EndTime { get { return m_startTime.AddMilliseconds(TotalNumberOfSamples * 100.0 * SampleTime); } }
         public DateTime StartTime { get { return m_startTime; } set { m_startTime = value; } }
         #endregion
     }

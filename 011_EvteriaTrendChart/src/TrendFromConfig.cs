@@ -1,4 +1,3 @@
-using EvteriaTools.TrendChart.UIClasses;
 using System.Windows.Forms;
 
 namespace Evteria.TrendChart

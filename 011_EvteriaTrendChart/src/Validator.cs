@@ -4,7 +4,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xceed.Grid;
-using EvteriaTools.TrendChart.UIClasses;
 
 namespace Evteria.TrendChart
 {
@@ -87,9 +86,9 @@ namespace Evteria.TrendChart
                 {
                     return false;
                 }
-                // Accepted pages run from 1 to totalPageNumber - 1. With a total of 5, pages 1 to
-                // 4 pass. Out-of-range pages return false with no message.
-                if (currentPage < 1 || currentPage >= totalPageNumber)
+                // Accepted pages run from 1 to totalPageNumber. With a total of 5, pages 1 to 5
+                // pass. Out-of-range pages return false with no message.
+                if (currentPage < 1 || currentPage > totalPageNumber)
                 {
                     return false;
                 }

@@ -52,7 +52,7 @@ namespace BelraRex
 
 			m_Disposed = false;
 
-            m_FillResult = VelmeVan.enExportReport.Ok;
+            m_FillResult = VelmeVan.enExportReport.eER_NoError;
 		}
 
         //--
@@ -108,7 +108,7 @@ namespace BelraRex
         public DataTable FillGrid(clsUsdFileServer pUsdFileSrv, int pMaxNumOfRows, Form pOwner)
         {
             m_UsdFileSrv = pUsdFileSrv;
-            m_FillResult = enExportReport.Ok;
+            m_FillResult = enExportReport.eER_NoError;
 
             DialogResult dlgResult = DialogResult.No;
             m_FromRow = 0;
@@ -147,7 +147,7 @@ namespace BelraRex
 
                 if (DialogResult.Cancel == dlgResult)
                 {
-                    m_FillResult = enExportReport.Aborted;
+                    m_FillResult = enExportReport.eER_Canceled;
 
                     return null;
                 }// if (DialogResult.Cancel == dlgResult)
@@ -167,7 +167,7 @@ namespace BelraRex
                         }
                         else // if (DialogResult.OK == frmBoundsRtvr.ShowDialog(pOwner))
                         {
-                            m_FillResult = enExportReport.Aborted;
+                            m_FillResult = enExportReport.eER_Canceled;
 
                             return null;
                         }// if (DialogResult.OK == frmBoundsRtvr.ShowDialog(pOwner))
@@ -385,7 +385,7 @@ namespace BelraRex
                             int min = Convert.ToInt32(strSplitTime[1]);
                             int sec = Convert.ToInt32(strSplitTime[2]);
 
-                            DateTime dateTime = new DateTime(year, day, month, hour, min, sec);
+                            DateTime dateTime = new DateTime(year, month, day, hour, min, sec);
                             dataRow[j] = dateTime.ToString();
                         }// if (dt.Columns[j].DataType == typeof(System.DateTime))
                     }// for (int j = 0; j < dt.Columns.Count; ++j)
@@ -487,7 +487,7 @@ namespace BelraRex
                         int min = Convert.ToInt32(strSplitTime[1]);
                         int sec = Convert.ToInt32(strSplitTime[2]);
 
-                        DateTime dateTime = new DateTime(year, day, month, hour, min, sec);
+                        DateTime dateTime = new DateTime(year, month, day, hour, min, sec);
                         dataRow[j] = dateTime.ToString();
                     }// if (dt.Columns[j].DataType == typeof(System.DateTime))
                 }// for (int j = 0; j < dt.Columns.Count; ++j)
@@ -617,7 +617,7 @@ namespace BelraRex
             // Cancellation only sets Aborted. The partial dt is left in place.
             if (e.Cancelled == true)
             {
-                m_FillResult = enExportReport.Aborted;
+                m_FillResult = enExportReport.eER_Canceled;
             }// if (e.Cancelled == true)
 
             if (m_WaitForm != null)
@@ -716,7 +716,7 @@ namespace BelraRex
 
                 if (DialogResult.Cancel == dlgResult)
                 {
-                    m_FillResult = enExportReport.Aborted;
+                    m_FillResult = enExportReport.eER_Canceled;
                     return null;
                 }// if (DialogResult.Cancel == dlgResult)
 
@@ -735,7 +735,7 @@ namespace BelraRex
                         }
                         else // if (DialogResult.OK == frmBoundsRtvr.ShowDialog(pOwner))
                         {
-                            m_FillResult = enExportReport.Aborted;
+                            m_FillResult = enExportReport.eER_Canceled;
                             return null;
                         }// if (DialogResult.OK == frmBoundsRtvr.ShowDialog(pOwner))
                     }
@@ -849,7 +849,7 @@ namespace BelraRex
         {
             if (e.Cancelled == true)
             {
-                m_FillResult = enExportReport.Aborted;
+                m_FillResult = enExportReport.eER_Canceled;
             }
             else
             {

@@ -336,7 +336,7 @@ namespace BelraRex
             _columnSeparator = COLUMN_SEPARATOR_EX;
 
             _bw.Write(FILE_ID_1);
-            _bw.Write((int)enSdFileType.AlarmsLog);
+            _bw.Write((int)enSdFileType.eSFT_Alarms);
             _bw.Write(pTable.UniqueNumber);
             _bw.Write(pTable.PlcName);
             _bw.Write(0); // place holder for number of data rows!
@@ -346,15 +346,15 @@ namespace BelraRex
         {
             // A Key of -2 marks an alarm buffer. Otherwise a RowIndex of -1 means a non-array
             // table and any other value means an array table.
-            _fileType = (pTable.Key == -2) ? enSdFileType.AlarmsLog : 
-                        (pTable.RowIndex == -1 ? enSdFileType.NonArrayTable : enSdFileType.ArrayTable);
+            _fileType = (pTable.Key == -2) ? enSdFileType.eSFT_Alarms : 
+                        (pTable.RowIndex == -1 ? enSdFileType.eSFT_LogToSD : enSdFileType.eSFT_DTtoSD);
 
             switch (_fileType)
             {
-                case enSdFileType.ArrayTable:
-                case enSdFileType.NonArrayTable:
+                case enSdFileType.eSFT_DTtoSD:
+                case enSdFileType.eSFT_LogToSD:
                     return prvAppendTableData(pTable);
-                case enSdFileType.AlarmsLog:
+                case enSdFileType.eSFT_Alarms:
                     return prvAppendAlarmsData(pTable);
             }
             
@@ -367,15 +367,15 @@ namespace BelraRex
         /// </summary>
         public bool AppendData(Table pTable, string pKey)
         {
-            _fileType = (pTable.Key == -2) ? enSdFileType.AlarmsLog :
-                        (pTable.RowIndex == -1 ? enSdFileType.NonArrayTable : enSdFileType.ArrayTable);
+            _fileType = (pTable.Key == -2) ? enSdFileType.eSFT_Alarms :
+                        (pTable.RowIndex == -1 ? enSdFileType.eSFT_LogToSD : enSdFileType.eSFT_DTtoSD);
 
             switch (_fileType)
             {
-                case enSdFileType.ArrayTable:
-                case enSdFileType.NonArrayTable:
+                case enSdFileType.eSFT_DTtoSD:
+                case enSdFileType.eSFT_LogToSD:
                     return prvAppendTableData(pTable, pKey);
-                case enSdFileType.AlarmsLog:
+                case enSdFileType.eSFT_Alarms:
                     return prvAppendAlarmsData(pTable);
             }
 
@@ -475,13 +475,15 @@ namespace BelraRex
                         _fileMap[i] = -1;
                     }
                 }
+                // The first row follows the header, so it is mapped from the start.
+                if (_iNumberOfDataRows > 0) { _fileMap[0] = _fs.Position + 4; }
 
                 return true;
             }
             catch
             {
                 string sMessage = "Failed to open SD file, unknown file format or the file might be corrupted.";
-                prvOnErrorRaise(new Error(enErrorType.FileError, new Exception(sMessage)), ref _abort);
+                prvOnErrorRaise(new Error(enErrorType.eET_Abort, new Exception(sMessage)), ref _abort);
                 return false;
             }
         }
@@ -625,7 +627,7 @@ namespace BelraRex
                     iType = _br.ReadInt32();
                     _fileType = (enSdFileType)iType;
                     
-                    if (_fileType == enSdFileType.AlarmsLog)
+                    if (_fileType == enSdFileType.eSFT_Alarms)
                     {
                         // Alarm files store no CRCs, name or column headers, so fixed values are
                         // filled in instead.
@@ -710,7 +712,7 @@ namespace BelraRex
                 if (i < pTable.NumberOfRows)
                 {
                     string sMessage = "Missing data in table '" + pTable.Name + "': expected " + pTable.NumberOfRows + " rows, found " + i + ".\nMIssing data will be added artificially.";
-                    prvOnErrorRaise(new Error(enErrorType.UserWarning, new Exception(sMessage)), ref _abort);
+                    prvOnErrorRaise(new Error(enErrorType.eET_Skip, new Exception(sMessage)), ref _abort);
                     
                     sValues = pTable.RowValuesToStringArray(0, false, false);
                     for(int iKeys = 0; iKeys < sValues.Length; iKeys++){ sValues[iKeys] = "0";}
@@ -858,9 +860,9 @@ namespace BelraRex
                         sOut[i] = "^[[%Boolean;" + pTable.Fields[i].NumberOfItems + "]]^";
                         break;
                     case "Byte":
-                    case "Long":
-                    case "UInteger":
-                    case "Integer":
+                    case "ML":
+                    case "UShort":
+                    case "Short":
                         sOut[i] = "^[[%Int32;" + pTable.Fields[i].NumberOfItems + "]]^";
                         break;
                     case "DW":
@@ -911,7 +913,7 @@ namespace BelraRex
             else
             {
                 string sMessage = "Failed to open file, unrecognized file format or the file might be corrupted.";
-                prvOnErrorRaise(new Error(enErrorType.FileError, new Exception(sMessage)), ref _abort);
+                prvOnErrorRaise(new Error(enErrorType.eET_Abort, new Exception(sMessage)), ref _abort);
             }
 
             return sites;
@@ -963,7 +965,7 @@ namespace BelraRex
             try
             {
                 string[] types = pColHeader.Substring(index1 + 1, index2 - index1 - 1).Split(tblColumn.PropsSeparatorInHeader, StringSplitOptions.None);
-                if (false == types[0].Equals(uColumnServer.TypeAsString(enFieldTypes.COL_INDX), StringComparison.CurrentCulture))
+                if (false == types[0].Equals(uColumnServer.TypeAsString(Evteria.DataTables.FieldType.NotDefined), StringComparison.CurrentCulture))
                 {
                     /* certenly this is an array */
                     iNumOfElements = Int32.Parse(types[1].Trim());

@@ -1,7 +1,7 @@
 // Stand-in for the controller's communication library (Evteria.ComDriver): the communication channel.
-namespace Evteria.ComDriver.CommunicationLayers
+namespace Evteria.ComDriver
 {
-	public abstract class Channel
+	public abstract partial class Channel
 	{
 		public bool Connected { get; protected set; }
 

@@ -9,7 +9,7 @@ using Evteria.ComDriver.Messages.DataRequest;
 
 namespace Evteria.ComDriver
 {
-	public class PLC
+	public partial class PLC
 	{
 		/// <summary>The retentive memory (command code 5): the data tables' topic block and PartOfProject cells.</summary>
 		public byte[] RetentiveMemory { get; set; } = new byte[16];
@@ -24,7 +24,7 @@ namespace Evteria.ComDriver
 		}
 	}
 
-	public static class PLCFactory
+	public static partial class PLCFactory
 	{
 		/// <summary>Tells the library's installer that a library is in use; the stand-in has no installer.</summary>
 		public static void ActivationService(string libraryName)

@@ -93,7 +93,7 @@ namespace HtmlVarFixer
             {
                 // Find the Var Start Sign
                 foundBegin = retLine.IndexOf(pSettings.VarStartSign, foundBegin);
-                moreToFind = (foundBegin > 0);
+                moreToFind = (foundBegin >= 0);
                 if (moreToFind) // if the VarStartedSing is found
                 {
                     int searchStartIndex = (foundBegin + pSettings.VarStartSign.Length + 1);

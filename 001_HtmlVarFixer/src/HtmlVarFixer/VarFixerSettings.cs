@@ -126,7 +126,7 @@ namespace HtmlVarFixer
             }
         }
         internal string ScriptCommentStartSign { 
-            get { return SCRIPT_COMMENT_START_SIGN; }
+            get { return m_scriptCommentStartSign; }
             set
             {
                 if (string.IsNullOrEmpty(value))
@@ -135,13 +135,13 @@ namespace HtmlVarFixer
                 }
                 else
                 {
-                    if (value.Equals(m_commentEndSign))
+                    if (value.Equals(m_scriptCommentEndSign))
                     {
                         throw new Exception("Comment End sign must differ from Comment Start sign");
                     }
                     else
                     {
-                        m_commentStartSign = value;
+                        m_scriptCommentStartSign = value;
                     }
                 }
             }
@@ -149,7 +149,7 @@ namespace HtmlVarFixer
 
         internal string ScriptCommentEndSign
         {
-            get { return SCRIPT_COMMENT_END_SIGN; }
+            get { return m_scriptCommentEndSign; }
             set
             {
                 if (string.IsNullOrEmpty(value))
@@ -158,13 +158,13 @@ namespace HtmlVarFixer
                 }
                 else
                 {
-                    if (value.Equals(m_commentStartSign))
+                    if (value.Equals(m_scriptCommentStartSign))
                     {
                         throw new Exception("Comment End sign must differ from Comment Start sign");
                     }
                     else
                     {
-                        m_commentEndSign = value;
+                        m_scriptCommentEndSign = value;
                     }
                 }
             }
@@ -237,6 +237,8 @@ namespace HtmlVarFixer
         private string m_varEndSign;
         private string m_commentStartSign;
         private string m_commentEndSign;
+        private string m_scriptCommentStartSign = SCRIPT_COMMENT_START_SIGN;
+        private string m_scriptCommentEndSign = SCRIPT_COMMENT_END_SIGN;
         private int m_allignTo;
         private int m_maxVarLen;
 

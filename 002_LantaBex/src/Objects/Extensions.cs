@@ -11,7 +11,7 @@ namespace LantaBex.Objects {
     /// selection range.
     /// </summary>
     static class Extensions {
-        internal static bool HasPartOfProjectFields(this Table T) {
+        internal static bool HasPartOfProjectFields(this Evteria.DataTables.Table T) {
             foreach (Column C in T.Columns)
                 if (C.PartOfProject)
                     return true;
@@ -22,11 +22,11 @@ namespace LantaBex.Objects {
         /// A table counts as empty when it has no rows or no columns, so a table with columns but
         /// no rows is empty.
         /// </summary>
-        internal static bool IsEmpty(this Table T) {
+        internal static bool IsEmpty(this Evteria.DataTables.Table T) {
             return ((T.Rows.Count() == 0) || (T.Columns.Count() == 0));
         }
 
-        internal static List<string> GetColumnNames(this Table T) {
+        internal static List<string> GetColumnNames(this Evteria.DataTables.Table T) {
             List<string> L = new List<string>();
             foreach (Column C in T.Columns)
                 L.Add(C.Name);
@@ -37,14 +37,14 @@ namespace LantaBex.Objects {
         /// Returns one string per field of the cell, in field order; the row index and column name
         /// must exist in the table.
         /// </summary>
-        internal static List<string> GetCellValues(this Table T, int pRowIndex, string pColName) {
+        internal static List<string> GetCellValues(this Evteria.DataTables.Table T, int pRowIndex, string pColName) {
             List<string> L = new List<string>();
             foreach (Field F in T.Columns[pColName].Cells[pRowIndex].Fields)
                 L.Add(F.Value.ToString());
             return L;
         }
 
-        internal static int GetNumOfRows(this Table T) {
+        internal static int GetNumOfRows(this Evteria.DataTables.Table T) {
             return T.Rows.Count();
         }
 
@@ -52,7 +52,7 @@ namespace LantaBex.Objects {
         /// With pWithIndex the row index comes first, then the values of each cell in cell order; a
         /// multi-field cell adds one entry per field.
         /// </summary>
-        internal static string[] RowValuesToStringArray(this Table T, int pRowIndex, bool pWithIndex, bool pSeparateItems) {
+        internal static string[] RowValuesToStringArray(this Evteria.DataTables.Table T, int pRowIndex, bool pWithIndex, bool pSeparateItems) {
             List<string> L = new List<string>();
 
             if (pWithIndex)
@@ -68,7 +68,7 @@ namespace LantaBex.Objects {
         /// Sets every field in the rectangle to null; the selection must lie inside the table,
         /// starting at StartRow and StartColumn.
         /// </summary>
-        internal static void ClearSelectedCells(this Table T, Selection pRange) {
+        internal static void ClearSelectedCells(this Evteria.DataTables.Table T, Selection pRange) {
             for (int i = 0; i < pRange.NumOfColumns; i++)
                 for (int j = 0; j < pRange.NumOfRows; j++)
                     foreach (Field F in T.Columns[pRange.StartColumn + i].Cells[pRange.StartRow + j].Fields)
@@ -76,7 +76,7 @@ namespace LantaBex.Objects {
         }
 
         /// <summary>
-        /// Example: a column "Speed" of type eFT_Integer with 3 fields gives "Speed (eFT_Integer,
+        /// Example: a column "Speed" of type Int16 with 3 fields gives "Speed (Int16,
         /// 3)"; with a single field the count is left out.
         /// </summary>
         internal static string DescriptionAndInfo(this Column C) {
@@ -145,7 +145,7 @@ namespace LantaBex.Objects {
             StringBuilder L = new StringBuilder();
 
             for (int i = 0; i < NumOfElements; i++) {
-                if (pType == FieldType.eFT_Timer) {
+                if (pType == FieldType.Timer) {
                     L.Append(FormatsConverter.TimerValueToString((uint) pCell.Fields[i].Value) + pSeparator);
                 } else
                     L.Append(pCell.Fields[i].Value.ToString() + pSeparator);
@@ -163,7 +163,7 @@ namespace LantaBex.Objects {
 
             for (int i = 0; i < NumOfElements; i++) {
                 
-                if (pType == FieldType.eFT_Timer) {
+                if (pType == FieldType.Timer) {
                     L.Add(FormatsConverter.TimerValueToString((uint) pCell.Fields[i].Value));
                 } else
                     L.Add(pCell.Fields[i].Value.ToString());

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using VelmeVan;
+using Evteria.DataTables;
 
 namespace LantaBex.Objects {
     /// <summary>
@@ -14,19 +15,19 @@ namespace LantaBex.Objects {
         /// <summary>
         /// Only the integer types count as comparable; float, timer, flags and string do not.
         /// </summary>
-        internal static bool IsDataTypeComparable(enFieldTypes pType) {
+        internal static bool IsDataTypeComparable(FieldType pType) {
             return prvIsDataTypeRealNum(pType);
         }
 
-        internal static bool IsDataTypeSupportViewFormat(enFieldTypes pType) {
+        internal static bool IsDataTypeSupportViewFormat(FieldType pType) {
             return prvIsDataTypeRealNum(pType);
         }
 
         /// <summary>
-        /// Repeats the format of one element, separated by "; ". Example: eFT_Byte with 3 elements
+        /// Repeats the format of one element, separated by "; ". Example: Byte with 3 elements
         /// gives "###; ###; ###".
         /// </summary>
-        internal static string FormattingString(enFieldTypes pType, int pNumOfElements) {
+        internal static string FormattingString(FieldType pType, int pNumOfElements) {
             string FormatString = FormattingString(pType);
             StringBuilder sb = new StringBuilder();
 
@@ -84,18 +85,18 @@ namespace LantaBex.Objects {
         /// Packs text values into the column's byte layout. Values that fail to parse become 0, and
         /// types not listed give an empty array.
         /// </summary>
-        internal static byte[] StringValuesToByteArray(List<string> pValues, enFieldTypes pType) {
+        internal static byte[] StringValuesToByteArray(List<string> pValues, FieldType pType) {
             List<byte> L = new List<byte>();
             byte[] Buffer = null;
 
-            if (pType == enFieldTypes.eFT_String) {
+            if (pType == FieldType.String) {
                 // Only the first value is used for a string; characters outside ASCII become the
                 // ASCII replacement character.
                 byte[] Value = Encoding.Default.GetBytes(pValues[0]);
                 L.AddRange(Encoding.Convert(Encoding.Default, Encoding.ASCII, Value));
             } else
                 switch (pType) {
-                    case enFieldTypes.eFT_Flags:
+                    case FieldType.Boolean:
                         // One bit per flag, LSB first. Example: 10 flags use 10/8+1 = 2 bytes, and
                         // flag 9 is bit 1 of byte 1.
                         Buffer = new byte[pValues.Count / 8 + 1];
@@ -113,14 +114,14 @@ namespace LantaBex.Objects {
 
                         L.AddRange(Buffer);
                         break;
-                    case enFieldTypes.eFT_Byte:
+                    case FieldType.Byte:
                         byte b = 0;
                         foreach (string v in pValues) {
                             byte.TryParse(v, out b);
                             L.Add(b);
                         }
                         break;
-                    case enFieldTypes.eFT_Float:
+                    case FieldType.Float:
                         float fl = 0;
                         foreach (string v in pValues) {
                             float.TryParse(v, out fl);
@@ -130,7 +131,7 @@ namespace LantaBex.Objects {
                             L.AddRange(Buffer);
                         }
                         break;
-                    case enFieldTypes.eFT_Long:
+                    case FieldType.Int32:
                         int ui = 0;
                         foreach (string v in pValues) {
                             int.TryParse(v, out ui);
@@ -138,7 +139,7 @@ namespace LantaBex.Objects {
                             L.AddRange(Buffer);
                         }
                         break;
-                    case enFieldTypes.eFT_DW:
+                    case FieldType.UInt32:
                         uint dw = 0;
                         foreach (string v in pValues) {
                             uint.TryParse(v, out dw);
@@ -146,7 +147,7 @@ namespace LantaBex.Objects {
                             L.AddRange(Buffer);
                         }
                         break;
-                    case enFieldTypes.eFT_Unsigned_Integer:
+                    case FieldType.UInt16:
                         ushort ul = 0;
                         foreach (string v in pValues) {
                             ushort.TryParse(v, out ul);
@@ -154,7 +155,7 @@ namespace LantaBex.Objects {
                             L.AddRange(Buffer);
                         }
                         break;
-                    case enFieldTypes.eFT_Integer:
+                    case FieldType.Int16:
                         short si = 0;
                         foreach (string v in pValues) {
                             short.TryParse(v, out si);
@@ -162,7 +163,7 @@ namespace LantaBex.Objects {
                             L.AddRange(Buffer);
                         }
                         break;
-                    case enFieldTypes.eFT_Timer:
+                    case FieldType.Timer:
                         foreach (string v in pValues) {
                             // A timer takes 12 bytes, with the value in bytes 2 to 5; the text is
                             // first padded out to the HH:MM:SS.CC shape.
@@ -177,35 +178,35 @@ namespace LantaBex.Objects {
         /// <summary>
         /// Display mask for one element; any type not listed gives an empty string.
         /// </summary>
-        internal static string FormattingString(enFieldTypes pType) {
+        internal static string FormattingString(FieldType pType) {
             string FormatString = string.Empty;
 
             switch (pType) {
-                case enFieldTypes.eFT_Flags:
+                case FieldType.Boolean:
                     FormatString = "#b";
                     break;
-                case enFieldTypes.eFT_Byte:
+                case FieldType.Byte:
                     FormatString = "###";
                     break;
-                case enFieldTypes.eFT_String:
+                case FieldType.String:
                     FormatString = "String";
                     break;
-                case enFieldTypes.eFT_Float:
+                case FieldType.Float:
                     FormatString = "#####.#####";
                     break;
-                case enFieldTypes.eFT_Long:
+                case FieldType.Int32:
                     FormatString = "###########";
                     break;
-                case enFieldTypes.eFT_DW:
+                case FieldType.UInt32:
                     FormatString = "###########";
                     break;
-                case enFieldTypes.eFT_Unsigned_Integer:
+                case FieldType.UInt16:
                     FormatString = "######";
                     break;
-                case enFieldTypes.eFT_Integer:
+                case FieldType.Int16:
                     FormatString = "######";
                     break;
-                case enFieldTypes.eFT_Timer:
+                case FieldType.Timer:
                     FormatString = "00:00:00.00";
                     break;
             }
@@ -215,82 +216,82 @@ namespace LantaBex.Objects {
         /// <summary>
         /// User-facing label of a data type; any type not listed gives an empty string.
         /// </summary>
-        public static string TypeAsString(enFieldTypes pType) {
+        public static string TypeAsString(FieldType pType) {
             string temp = string.Empty;
 
             switch (pType) {
-                case enFieldTypes.eFT_AddrOfMI:
+                case FieldType.AddressOfMI:
                     temp = "Address of MI";
                     break;
-                case enFieldTypes.eFT_AddrOfML:
+                case FieldType.AddressOfML:
                     temp = "Address of ML";
                     break;
-                case enFieldTypes.eFT_AddrOfSI:
+                case FieldType.AddressOfSI:
                     temp = "Address of SI";
                     break;
-                case enFieldTypes.eFT_AddrOfSL:
+                case FieldType.AddressOfSL:
                     temp = "Address of SL";
                     break;
-                case enFieldTypes.eFT_AddrOfMB:
+                case FieldType.AddressOfMB:
                     temp = "Address of MB";
                     break;
-                case enFieldTypes.eFT_AddrOfInput:
+                case FieldType.AddressOfInput:
                     temp = "Address of I";
                     break;
-                case enFieldTypes.eFT_AddrOfOutput:
+                case FieldType.AddressOfOutput:
                     temp = "Address of O";
                     break;
-                case enFieldTypes.eFT_AddrOfDW:
+                case FieldType.AddressOfDW:
                     temp = "Address of DW";
                     break;
-                case enFieldTypes.eFT_AddrOfSDW:
+                case FieldType.AddressOfSDW:
                     temp = "Address of SDW";
                     break;
-                case enFieldTypes.eFT_AddrOfXB:
+                case FieldType.AddressOfXB:
                     temp = "Address of XB";
                     break;
-                case enFieldTypes.eFT_AddrOfTimer:
+                case FieldType.AddressOfTimer:
                     temp = "Address of T";
                     break;
-                case enFieldTypes.eFT_AddrOfXI:
+                case FieldType.AddressOfXI:
                     temp = "Address of XI";
                     break;
-                case enFieldTypes.eFT_AddrOfXL:
+                case FieldType.AddressOfXL:
                     temp = "Address of XL";
                     break;
-                case enFieldTypes.eFT_AddrOfXDW:
+                case FieldType.AddressOfXDW:
                     temp = "Address of XDW";
                     break;
-                case enFieldTypes.eFT_Flags:
+                case FieldType.Boolean:
                     temp = "Boolean";
                     break;
 
-                case enFieldTypes.eFT_Byte:
+                case FieldType.Byte:
                     temp = "Byte";
                     break;
 
-                case enFieldTypes.eFT_String:
+                case FieldType.String:
                     temp = "String";
                     break;
 
-                case enFieldTypes.eFT_Float:
+                case FieldType.Float:
                     temp = "Float";
                     break;
 
-                case enFieldTypes.eFT_Long:
+                case FieldType.Int32:
                     temp = "ML";
                     break;
 
-                case enFieldTypes.eFT_DW:
+                case FieldType.UInt32:
                     temp = "DW";
                     break;
-                case enFieldTypes.eFT_Unsigned_Integer:
+                case FieldType.UInt16:
                     temp = "UShort";
                     break;
-                case enFieldTypes.eFT_Integer:
+                case FieldType.Int16:
                     temp = "Short";
                     break;
-                case enFieldTypes.eFT_Timer:
+                case FieldType.Timer:
                     temp = "Timer";
                     break;
             }
@@ -304,35 +305,35 @@ namespace LantaBex.Objects {
         /// </summary>
         /// <param name="pType"> The data type of the column.</param>
         /// <returns>Match EditLength of the Data Type.</returns>
-        public static int EditLength(enFieldTypes pType) {
+        public static int EditLength(FieldType pType) {
             // Types not listed, such as the address types, give 0.
             int temp = 0;
             switch (pType) {
-                case enFieldTypes.eFT_Flags:
+                case FieldType.Boolean:
                     temp = (byte) 1;
                     break;
-                case enFieldTypes.eFT_Byte:
+                case FieldType.Byte:
                     temp = (byte) 3;
                     break;
-                case enFieldTypes.eFT_String:
+                case FieldType.String:
                     temp = (byte) 1;
                     break;
-                case enFieldTypes.eFT_Float:
+                case FieldType.Float:
                     temp = (byte) 10;
                     break;
-                case enFieldTypes.eFT_Long:
+                case FieldType.Int32:
                     temp = (byte) 10;
                     break;
-                case enFieldTypes.eFT_DW:
+                case FieldType.UInt32:
                     temp = (byte) 10;
                     break;
-                case enFieldTypes.eFT_Unsigned_Integer:
+                case FieldType.UInt16:
                     temp = (byte) 5;
                     break;
-                case enFieldTypes.eFT_Integer:
+                case FieldType.Int16:
                     temp = (byte) 6;
                     break;
-                case enFieldTypes.eFT_Timer:
+                case FieldType.Timer:
                     temp = (byte) 11;
                     break;
             }
@@ -340,14 +341,14 @@ namespace LantaBex.Objects {
 
         }
 
-        private static bool prvIsDataTypeRealNum(enFieldTypes pType) {
+        private static bool prvIsDataTypeRealNum(FieldType pType) {
             bool temp = false;
             switch (pType) {
-                case enFieldTypes.eFT_Byte:
-                case enFieldTypes.eFT_Long:
-                case enFieldTypes.eFT_Integer:
-                case enFieldTypes.eFT_DW:
-                case enFieldTypes.eFT_Unsigned_Integer:
+                case FieldType.Byte:
+                case FieldType.Int32:
+                case FieldType.Int16:
+                case FieldType.UInt32:
+                case FieldType.UInt16:
                     temp = true;
                     break;
                 default:
@@ -361,19 +362,19 @@ namespace LantaBex.Objects {
         /// True for every type except 0 and the nine plain value types, so the address types count
         /// as part of the project.
         /// </summary>
-        internal static bool IsPartOfProject(enFieldTypes pType) {
+        internal static bool IsPartOfProject(FieldType pType) {
             bool temp = true;
             switch (pType) {
                 case 0:
-                case enFieldTypes.eFT_Flags:
-                case enFieldTypes.eFT_Byte:
-                case enFieldTypes.eFT_String:
-                case enFieldTypes.eFT_Float:
-                case enFieldTypes.eFT_Long:
-                case enFieldTypes.eFT_DW:
-                case enFieldTypes.eFT_Unsigned_Integer:
-                case enFieldTypes.eFT_Integer:
-                case enFieldTypes.eFT_Timer:
+                case FieldType.Boolean:
+                case FieldType.Byte:
+                case FieldType.String:
+                case FieldType.Float:
+                case FieldType.Int32:
+                case FieldType.UInt32:
+                case FieldType.UInt16:
+                case FieldType.Int16:
+                case FieldType.Timer:
                     temp = false;
                     break;
                 default:
@@ -387,30 +388,30 @@ namespace LantaBex.Objects {
         /// Bytes per element. Address types take 2, and types not listed that are not part of the
         /// project take 0. A timer takes 12 even though only 4 of those bytes hold its value.
         /// </summary>
-        public static int SizeOfDataType(enFieldTypes pType) {
+        public static int SizeOfDataType(FieldType pType) {
             int temp = 0;
 
             switch (pType) {
-                case enFieldTypes.eFT_Flags:
-                case enFieldTypes.eFT_Byte:
+                case FieldType.Boolean:
+                case FieldType.Byte:
                     temp = 1;
                     break;
 
-                case enFieldTypes.eFT_String:
+                case FieldType.String:
                     temp = 1;
                     break;
-                case enFieldTypes.eFT_Float:
+                case FieldType.Float:
                     temp = 4;
                     break;
-                case enFieldTypes.eFT_Long:
-                case enFieldTypes.eFT_DW:
+                case FieldType.Int32:
+                case FieldType.UInt32:
                     temp = 4;
                     break;
-                case enFieldTypes.eFT_Integer:
-                case enFieldTypes.eFT_Unsigned_Integer:
+                case FieldType.Int16:
+                case FieldType.UInt16:
                     temp = 2;
                     break;
-                case enFieldTypes.eFT_Timer:
+                case FieldType.Timer:
                     temp = 12;
                     break;
                 default:
@@ -439,7 +440,7 @@ namespace LantaBex.Objects {
             // The row must lie within ColumnData, at bytes pRowIndex * SizeOfColumn onward.
             Array.Copy(pColumn.ColumnData, pRowIndex * pColumn.SizeOfColumn, temp, 0, temp.Length);
 
-            if (pColumn.DataType == enFieldTypes.eFT_String) {
+            if (pColumn.DataType == FieldType.String) {
                 for (int i = 0; i < pColumn.SizeOfColumn; i++) {
                     if (temp[i] == 0)
                         break;
@@ -449,46 +450,46 @@ namespace LantaBex.Objects {
                 Res.Add(sb.ToString());
             } else {
                 switch (pColumn.DataType) {
-                    case enFieldTypes.eFT_Flags:
+                    case FieldType.Boolean:
                         for (int i = 0; i < pColumn.NumberOfElements; i++)
                             Res.Add((temp[i / 8] & (byte)Math.Pow(2, i % 8)) == 0 ? "0" : "1");
                         break;
-                    case enFieldTypes.eFT_Byte:
+                    case FieldType.Byte:
                         for (int i = 0; i < pColumn.NumberOfElements; i++)
                             Res.Add(temp[i].ToString());
                         break;
-                    case enFieldTypes.eFT_Float:
+                    case FieldType.Float:
                         for (int i = 0; i < pColumn.NumberOfElements; i++) {
                             unsignedVal = BitConverter.ToUInt32(temp, (sizeof(uint) * i));
                             val = prvBytesToFloat(unsignedVal);
                             Res.Add(val.ToString());
                         }
                         break;
-                    case enFieldTypes.eFT_Long:
+                    case FieldType.Int32:
                         for (int i = 0; i < pColumn.NumberOfElements; i++) {
                             signedVal = BitConverter.ToInt32(temp, (sizeof(int) * i));
                             Res.Add(signedVal.ToString());
                         }
                         break;
-                    case enFieldTypes.eFT_DW:
+                    case FieldType.UInt32:
                         for (int i = 0; i < pColumn.NumberOfElements; i++) {
                             unsignedVal = BitConverter.ToUInt32(temp, (sizeof(uint) * i));
                             Res.Add(unsignedVal.ToString());
                         }
                         break;
-                    case enFieldTypes.eFT_Unsigned_Integer:
+                    case FieldType.UInt16:
                         for (int i = 0; i < pColumn.NumberOfElements; i++) {
                             smallUnsignedVal = BitConverter.ToUInt16(temp, (sizeof(ushort) * i));
                             Res.Add(smallUnsignedVal.ToString());
                         }
                         break;
-                    case enFieldTypes.eFT_Integer:
+                    case FieldType.Int16:
                         for (int i = 0; i < pColumn.NumberOfElements; i++) {
                             smallVal = BitConverter.ToInt16(temp, (sizeof(short) * i));
                             Res.Add(smallVal.ToString());
                         }
                         break;
-                    case enFieldTypes.eFT_Timer:
+                    case FieldType.Timer:
                         for (int i = 0; i < pColumn.NumberOfElements; i++) {
                             // Each timer takes 12 bytes and its value starts at offset 2. Example:
                             // element 1 is read from bytes 14 to 17.

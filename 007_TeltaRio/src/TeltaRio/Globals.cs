@@ -12,7 +12,11 @@ namespace TeltaRio
             SubDirectory,
             Alarms,
             Table,
-            Trend
+            Trend,
+            RootStorageFile,
+            StorageFile,
+            DataFile,
+            TrendFile
         }
 
         #endregion Enums

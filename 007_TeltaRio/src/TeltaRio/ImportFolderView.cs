@@ -40,7 +40,7 @@ namespace TeltaRio
             // process.
             Infragistics.Win.Office2007ColorTable.ColorScheme = Infragistics.Win.Office2007ColorScheme.Silver;
 
-            MainView mainView = new MainView();
+            FolderImport.MainView mainView = new FolderImport.MainView();
             mainView.Dock = DockStyle.Fill;
             mainView.OnOptionClick += mainView_OnOptionClick;
             ImportFolderView_Fill_Panel.Controls.Add(mainView);
@@ -49,9 +49,9 @@ namespace TeltaRio
         private void mainView_OnOptionClick(object sender, EventArgs e)
         {
             // MainView passes the chosen import type as the sender, not itself, so any other
-            // sender fails the cast. Any type other than Card opens the disk view.
+            // sender fails the cast. Any type other than SD_Card opens the disk view.
             if (((TeltaRio.FolderImport.MainView.ImportType) sender) ==
-                MainView.ImportType.Card)
+                TeltaRio.FolderImport.MainView.ImportType.SD_Card)
             {
                 this.SuspendLayout();
                 // Replaces the option view, so only one import view is in the panel at a time.

@@ -12,6 +12,7 @@ using LantaBex;
 using Evteria.TrendChart;
 using Evteria.TrendChart.DAL;
 using Evteria.TrendChart.Logic;
+using Tools;
 using System.Linq;
 
 namespace TeltaRio
@@ -164,7 +165,7 @@ namespace TeltaRio
             if (string.IsNullOrEmpty(nodePath))
                 return;
 
-            VelmeVan.Globals.SurfaceTreeNodeType type = node.SurfaceTreeNodeType;
+            Globals.SurfaceTreeNodeType type = node.SurfaceTreeNodeType;
 
             switch (type)
             {
@@ -387,12 +388,12 @@ namespace TeltaRio
         }
 
         /// <summary>
-        /// Errors of type eError set abort and show an error box. All other error types show a
+        /// Errors of type eET_Abort set abort and show an error box. All other error types show a
         /// warning and let reading go on.
         /// </summary>
         private void prvRaiseErrorCallBackWithAbort(Error err, ref bool pAbort)
         {
-            if (err.ErrorType == enErrorType.eError)
+            if (err.ErrorType == enErrorType.eET_Abort)
             {
                 pAbort = true;
                 MessageBox.Show(this, err.Message, "SD Card Manager", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -432,7 +433,7 @@ namespace TeltaRio
         /// </summary>
         private enExportReport ExportTrend2ExcelFunc(Trend pTrenToExport)
         {
-            enExportReport exportRes = enExportReport.success;
+            enExportReport exportRes = enExportReport.eER_NoError;
 
             if (pTrenToExport == null || pTrenToExport.Curves.Count == 0)
             {
@@ -532,7 +533,7 @@ namespace TeltaRio
             if (initialDir.Length == 0)
                 initialDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
 
-            if (tableName != null && clsGlobals.BrowseForFileToSave(dlgTitle, filters, initialDir, ref filePath))
+            if (tableName != null && GlobalUtils.BrowseForFileToSave(dlgTitle, filters, initialDir, ref filePath))
             {
                 TeltaRio.Properties.Settings.Default.InitialPathForOpenExcelFile = System.IO.Path.GetDirectoryName(filePath);
                 TeltaRio.Properties.Settings.Default.Save();
@@ -544,7 +545,7 @@ namespace TeltaRio
 
                     if (dt != null)
                     {
-                        enExportReport report = enExportReport.success;
+                        enExportReport report = enExportReport.eER_NoError;
                         string lastError = "";
                         try
                         {
@@ -553,7 +554,7 @@ namespace TeltaRio
                         catch (Exception ex)
                         {
                             lastError = ex.Message;
-                            report = enExportReport.fail;
+                            report = enExportReport.eER_Error;
                         }
 
                         prvExcelReport(report, lastError, filePath);
@@ -580,7 +581,7 @@ namespace TeltaRio
             if (initialDir.Length == 0)
                 initialDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
 
-            if (tableName != null && clsGlobals.BrowseForFileToSave(dlgTitle, filters, initialDir, ref filePath))
+            if (tableName != null && GlobalUtils.BrowseForFileToSave(dlgTitle, filters, initialDir, ref filePath))
             {
                 TeltaRio.Properties.Settings.Default.InitialPathForOpenExcelFile = System.IO.Path.GetDirectoryName(filePath);
                 TeltaRio.Properties.Settings.Default.Save();
@@ -591,7 +592,7 @@ namespace TeltaRio
                 Error err;
                 List<string> lines = filler.FillStrList(((ctrlViewTable)_currView).DataReader, ParentForm);
 
-                if (filler.FillResult == enExportReport.success && lines != null)
+                if (filler.FillResult == enExportReport.eER_NoError && lines != null)
                 {
                     enExportReport report = new clsCSVwriter().ExportTo(filePath, lines, out err);
 
@@ -611,11 +612,11 @@ namespace TeltaRio
         {
             switch (pReport)
             {
-                case enExportReport.success:
+                case enExportReport.eER_NoError:
                     MessageBox.Show(this, "Export to CSV file Completed.", "Export to CSV file report", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     Application.DoEvents();
                     break;
-                case enExportReport.fail:
+                case enExportReport.eER_Error:
                     MessageBox.Show(this, pError.Message, "Export to CSV file report", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     break;
                 default:
@@ -630,11 +631,11 @@ namespace TeltaRio
 		{
 			switch (pReport)
 			{
-			    case enExportReport.success:
+			    case enExportReport.eER_NoError:
 				    MessageBox.Show(this, "Export to Excel Completed.", "Export to Excel report", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				    Application.DoEvents();
 				    break;
-                case enExportReport.fail:
+                case enExportReport.eER_Error:
 				    MessageBox.Show(this, pErrorMsg, "Export to Excel report", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				    break;
                 default:
@@ -769,10 +770,10 @@ namespace TeltaRio
         {
             switch (pMsgCode)
             {
-                case enMainFormMsgCode.TaskStarted:
+                case enMainFormMsgCode.eMFMC_TrendPlayStart:
                     prvSetOuterCmdsEnableState(false);
                     break;
-                case enMainFormMsgCode.TaskCompleted:
+                case enMainFormMsgCode.eMFMC_TrendPlayStop:
                     prvSetOuterCmdsEnableState(true);
                     break;
             }

@@ -41,7 +41,7 @@ namespace TeltaRio
         public string DestinationPath { get; set; }
         public string DateTimeString { get; set; }
         public bool Abort { get; set; }
-        public MainView.ImportType ImportType { get; set; }
+        public FolderImport.MainView.ImportType ImportType { get; set; }
 
         //===============================================
         // Events
@@ -53,7 +53,7 @@ namespace TeltaRio
         // Constructors
         //===============================================
         public SdFolderConverter(bool openFolderOnComplete, bool deleteSourceFiles, string sourcePath, string destinationPath, 
-                                    string dateTimeString, MainView.ImportType importType)
+                                    string dateTimeString, FolderImport.MainView.ImportType importType)
         {
             OpenFolderOnComplete    = openFolderOnComplete;
             DeleteSourceFiles       = deleteSourceFiles;
@@ -254,7 +254,7 @@ namespace TeltaRio
         public List<string> Convert()
         {
             // Any import type other than SD_Card takes the local folder path.
-            if (ImportType == MainView.ImportType.SD_Card)
+            if (ImportType == FolderImport.MainView.ImportType.SD_Card)
             {
                 return convertFromSdCard();
             }
@@ -335,13 +335,14 @@ namespace TeltaRio
                 rp.NotificationType = RequestProgress.en_NotificationType.ProgressChanged;
                 ProgressChange(rp);
 
-                // This is set only inside the loop, and the failure flag can only turn false
-                // inside the same loop. So this path is never empty when its last character is
-                // read below.
-                usdFilesAreConvertedSuccesfullyPath = destinationFolderName;
-
                 bool fileIsCorrupted;
                 convertSDFiles.Convert(sourceFolderName, fileToConvert, destinationFolderName, out fileIsCorrupted);
+                // The converter writes ErrorLog.txt in the file's mirrored subfolder. This is set
+                // whenever the failure flag turns false, so it is never empty when read below.
+                if (fileIsCorrupted)
+                {
+                    usdFilesAreConvertedSuccesfullyPath = destinationFolderName.TrimEnd('\\') + Path.GetDirectoryName(fileToConvert).Remove(0, sourceFolderName.Length);
+                }
                 // One corrupt file turns the flag false for the whole run. The caller then gets a
                 // single message, not a per-file list as in the Excel phase.
                 usdFilesAreConvertedSuccesfully = usdFilesAreConvertedSuccesfully && (!fileIsCorrupted);
@@ -569,10 +570,12 @@ namespace TeltaRio
                     rp.NotificationType = RequestProgress.en_NotificationType.ProgressChanged;
                     ProgressChange(rp);
 
-                    usdFilesAreConvertedSuccesfullyPath = destinationFolderName;
-                    
                     bool fileIsCorrupted;
                     convertSDFiles.Convert(sourceFolderName, fileToConvert, destinationFolderName, out fileIsCorrupted);
+                    if (fileIsCorrupted)
+                    {
+                        usdFilesAreConvertedSuccesfullyPath = destinationFolderName.TrimEnd('\\') + Path.GetDirectoryName(fileToConvert).Remove(0, sourceFolderName.Length);
+                    }
                     usdFilesAreConvertedSuccesfully = usdFilesAreConvertedSuccesfully && (!fileIsCorrupted);
 
                     rp.Value++;

@@ -42,8 +42,11 @@ namespace Evteria.DataTables.Columns
             {
                 CellsCollection<Cell> tableCVector = new CellsCollection<Cell>();
 
+                // m_ColIndex is the column's place in the design, which counts columns that were
+                // dropped on loading; the cells follow the table's own columns.
+                int colIndex = m_ParentTable.Columns.IndexOfKey(Name);
                 for (int i = 0; i < m_ParentTable.RowsCount; i++)
-                    tableCVector.Add(m_ParentTable.Cells[i, m_ColIndex]);
+                    tableCVector.Add(m_ParentTable.Cells[i, colIndex]);
 
                 return tableCVector;
             }

@@ -87,7 +87,7 @@ namespace Evteria.TrendChart.DAL
             {
                 // Each sample is sampleTime * 100 ms after the previous one, counted from the
                 // trend start; e.g. sampleTime 5 at index 3 gives 1500 ms.
-                DateTime sampleDateTime = startTime.AddMilliseconds(100 * sampleTime * firstSampleIndex);
+                DateTime sampleDateTime = startTime.AddMilliseconds(100.0 * sampleTime * firstSampleIndex);
                 firstSampleIndex++;
                 samples.Add(new Sample(value, sampleDateTime));
             }

@@ -217,12 +217,12 @@ namespace Evteria.TrendChart.Logic
                 for (j = 0; j < pListCurves.Count + 1; j++)
                 {
                     if (j == pListCurves.Count)
-                        _values.Add(pListCurves[0].Samples[i].DateTime.ToString());
+                        _values.Add(pListCurves[0].Samples[i].DateTime.ToString("o"));
                     else
                         _values.Add(pListCurves[j].Samples[i].Value.ToString());
                 }
                 // Rows are added as strings and converted by the table to double and DateTime
-                // using the current culture.
+                // using the current culture; times go in round-trip form so their milliseconds stay.
                 dt.Rows.Add(_values.ToArray());
             }
         }       
@@ -249,7 +249,7 @@ namespace Evteria.TrendChart.Logic
                 for (j = 0; j < pListCurves.Count + 1; j++)
                 {
                     if (j == pListCurves.Count)
-                        _values.Add(pListCurves[0].Samples[i].DateTime.ToString());
+                        _values.Add(pListCurves[0].Samples[i].DateTime.ToString("o"));
                     else
                         _values.Add(pListCurves[j].Samples[i].Value.ToString());
                 }
@@ -339,7 +339,7 @@ namespace Evteria.TrendChart.Logic
                 for (j = 0; j < pListCurves.Count + 1; j++)
                 {
                     if (j == pListCurves.Count)
-                        _values.Add(pListCurves[0].Samples[i].DateTime.ToString());
+                        _values.Add(pListCurves[0].Samples[i].DateTime.ToString("o"));
                     else
                         _values.Add(pListCurves[j].Samples[i].Value.ToString());
                 }

@@ -192,10 +192,10 @@ namespace BelraRex.Objects
                 // The copy includes the terminator, so the name may be at most 127 bytes to fit
                 // the 128-byte buffer. A longer name makes Array.Copy throw.
                 Array.Copy(pAlarmBinData, SourceIndex, _alarmName, 0, nameLength + 1);
-                //move SourceIndex for one element forward
-                SourceIndex = SourceIndex + nameLength + 1;
-                nameLength = 0;
             }
+            //move SourceIndex for one element forward
+            SourceIndex = SourceIndex + nameLength + 1;
+            nameLength = 0;
 
             //measure group name length in source binary array
             while (pAlarmBinData[SourceIndex + nameLength] != 0)
@@ -207,10 +207,10 @@ namespace BelraRex.Objects
             if (nameLength > 0)
             {
                 Array.Copy(pAlarmBinData, SourceIndex, _groupName, 0, nameLength + 1);
-                //move SourceIndex for one element forward
-                SourceIndex = SourceIndex + nameLength + 1;
-                nameLength = 0;
             }
+            //move SourceIndex for one element forward
+            SourceIndex = SourceIndex + nameLength + 1;
+            nameLength = 0;
 
             while (pAlarmBinData[SourceIndex + nameLength] != 0)
             {
@@ -282,9 +282,7 @@ namespace BelraRex.Objects
             if (day <= 0)
                 day = 1;
 
-            // The DateTime constructor takes (year, month, day). Here day is passed second and
-            // month third, so a day above 12 makes it throw ArgumentOutOfRangeException.
-            return new DateTime(year, day, month, hour, min, sec);
+            return new DateTime(year, month, day, hour, min, sec);
         }
     }//public class clsAlarm
 

@@ -374,7 +374,7 @@ namespace TeltaRio.FilesConvert
             List<string> fileNamesList = new List<string>();
             try
             {
-                Evteria.DataTables.DataTables allDataTables = new Evteria.DataTables.DataTables(pFileName, Evteria.DataTables.FileType.Binary);
+                Evteria.DataTables.DataTables allDataTables = new Evteria.DataTables.DataTables(pFileName, Evteria.DataTables.FileType.FDT);
                 foreach (Evteria.DataTables.Table tab in allDataTables.Tables)
                 {
                     //New USD object from existing full table
@@ -619,7 +619,6 @@ namespace TeltaRio.FilesConvert
                             if (bResult)
                             {
                                 saveItem = new SplitItem(string.Empty, tmpBD);
-                                filePathSearchList.Add(tmpBD.FileName);
 
                                 while (filePathSearchList.Contains(tmpBD.FileName))
                                 {
@@ -661,9 +660,10 @@ namespace TeltaRio.FilesConvert
                             tmpBD.NumberOfRows = userCount;
                         }
                     }
-                    else
+                    else if (tmpBD != null)
                     {
-                        // Concatenate Table Data in OLD Format
+                        // Concatenate Table Data in OLD Format; rows before any header belong to
+                        // no table and are passed over.
                         sData = prvCheckAndRemoveChkSum(ref chkSumOK, rowData);
                         raw_data = new byte[tmpBD.Data.Length + sData.Length];
                         Array.Copy(tmpBD.Data, 0, raw_data, 0, tmpBD.Data.Length);

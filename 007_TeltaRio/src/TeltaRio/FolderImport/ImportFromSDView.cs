@@ -455,7 +455,7 @@ namespace TeltaRio.FolderImport
             this.driveRootDirectory,
             this.destinationPath,
             this.dateTimeString,
-            MainView.ImportType.FromSD);
+            MainView.ImportType.SD_Card);
 
         this.inProgress = true;
         this.sdFolderConverter.OnProgressChange +=
