@@ -214,8 +214,10 @@ namespace IxvoNor
 
             foreach (Field field in cell.Fields)
             {
-                grdCellValues.Rows.Add(getStringValueFromField(field, m_Table, cboColumns.SelectedIndex),
-                                     field.Description);
+                string value = getStringValueFromField(field, m_Table, cboColumns.SelectedIndex);
+                // The string view has no description column, and Mono's Rows.Add takes no value past the
+                // last column.
+                grdCellValues.Rows.Add(grdCellValues.Columns.Count > 1 ? new object[] { value, field.Description } : new object[] { value });
             }
 
             grdCellValues.ResumeLayout();
@@ -505,7 +507,16 @@ namespace IxvoNor
 
                 if (m_Table.Columns[m_SelectedCells.Col].Type == FieldType.Timer)
                 {
-                    uint timeValue = FormatsConverter.TimerValueFromString((string)e.FormattedValue);
+                    uint timeValue;
+                    try
+                    {
+                        timeValue = FormatsConverter.TimerValueFromString((string)e.FormattedValue);
+                    }
+                    catch (DataTablesExceptions)
+                    {//>>> not an HH:MM:SS.CC text
+                        e.Cancel = true;
+                        return;
+                    }
 
                     if (!cell.Fields[0].IsValidValue(timeValue, out error))
                     {

@@ -246,6 +246,10 @@ namespace Evteria.SdCardExplorer
             string selectedFolderPath = e.Node.FullPath;
             m_SelectedDir = selectedFolderPath;
             Folder homeDir = m_BrowserPresenter.GetSdFolderFromPath(selectedFolderPath);
+            // Mono's TreeView selects a neighbouring node while the tree is cleared for a relist,
+            // and that folder may no longer be in the listing (no PLC).
+            if (homeDir == null)
+                return;
 
             listFiles.BeginUpdate();
 

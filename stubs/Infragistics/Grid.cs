@@ -334,8 +334,8 @@ namespace Infragistics.Win.UltraWinGrid
 				var selectedCells = m_Grid.SelectedCells.Cast<DataGridViewCell>().ToList();
 				m_Grid.CurrentCell = value.m_Row.Cells[0];
 				m_Grid.ClearSelection();
-				foreach (var c in selectedCells) c.Selected = true;
 				foreach (var r in selectedRows) r.Selected = true;
+				foreach (var c in selectedCells) if (!selectedRows.Contains(c.OwningRow)) c.Selected = true;
 			}
 		}
 

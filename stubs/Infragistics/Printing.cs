@@ -2,7 +2,7 @@
 // Infragistics.Win.UltraWinGrid): UltraPrintDocument is a PrintDocument that draws a header and a
 // footer line on each page; UltraGrid.PrintPreview copies the grid into a print layout, raises
 // InitializeRow and InitializePrintPreview on it, draws its shown rows and columns onto pages and
-// shows them in a preview window. No printer is used (nor needed): the pages are drawn as images.
+// shows them in a preview window, whose Print button prints them where a printer is installed.
 // Column hiding and row hiding are the inner DataGridView's Visible; clip settings are plain properties.
 using System;
 using System.Collections.Generic;
@@ -121,11 +121,12 @@ namespace Infragistics.Win.Printing
 		}
 	}
 
-	/// <summary>The preview window: the pages one under another, at 60 %, under a strip with Close.</summary>
+	/// <summary>The preview window: the pages one under another, at 60 %, under a strip with Print and Close.</summary>
 	internal partial class PreviewForm : Form
 	{
-		public PreviewForm(List<Image> pages)
+		public PreviewForm(UltraPrintDocument document)
 		{
+			List<Image> pages = document.MakePreviewPages();
 			Text = "Print Preview";
 			Size = new Size(620, 760);
 			StartPosition = FormStartPosition.CenterParent;
@@ -135,6 +136,11 @@ namespace Infragistics.Win.Printing
 				panel.Controls.Add(new PictureBox() { Image = page, Size = new Size(page.Width * 6 / 10, page.Height * 6 / 10), SizeMode = PictureBoxSizeMode.Zoom, Margin = new Padding(10), BorderStyle = BorderStyle.FixedSingle });
 			}
 			ToolStrip strip = new ToolStrip() { GripStyle = ToolStripGripStyle.Hidden };
+			strip.Items.Add("Print", null, delegate
+			{
+				try { document.Print(); }
+				catch (InvalidPrinterException ex) { MessageBox.Show(this, ex.Message, Text); }
+			});
 			strip.Items.Add("Close", null, delegate { Close(); });
 			strip.Items.Add(new ToolStripLabel(pages.Count == 1 ? "1 page" : pages.Count + " pages"));
 			Controls.Add(panel);
@@ -257,7 +263,7 @@ namespace Infragistics.Win.UltraWinGrid
 				document.PrintPage += page;
 				try
 				{
-					using (PreviewForm preview = new PreviewForm(((UltraPrintDocument)document).MakePreviewPages()))
+					using (PreviewForm preview = new PreviewForm((UltraPrintDocument)document))
 					{
 						preview.ShowDialog(FindForm());
 					}

@@ -732,6 +732,7 @@ namespace TeltaRio
 
                 //assume success
                 solutionExplorer1.Load(project, filePath);
+                ultraToolbarsManager1.Tools["toolImportSdFolder"].SharedProps.Enabled = true;
 
                 m_FilePath = filePath;
                 RecentsManager.AddRecent(m_FilePath);
