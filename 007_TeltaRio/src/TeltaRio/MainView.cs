@@ -159,6 +159,7 @@ namespace TeltaRio
             // Runs on every selection, so New, Open and Import come back on even if a chart task
             // had turned them off.
             prvSetOuterCmdsEnableState(true);
+            prvSaveChartSettings();
             
             string nodePath = node.Name;
 
@@ -332,6 +333,27 @@ namespace TeltaRio
             this.PerformLayout();
 
             System.Windows.Forms.Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Keeps the shown chart's toolbar buttons and view in the settings before the chart is
+        /// replaced or the window closes, so that the next session's first chart starts with them.
+        /// </summary>
+        private void prvSaveChartSettings()
+        {
+            CustomChartControl chartCtrl = _currView as CustomChartControl;
+            if (chartCtrl != null)
+            {
+                TeltaRio.Properties.Settings.Default.ChartCtrlButtons = chartCtrl.ChartCtrlButtons;
+                TeltaRio.Properties.Settings.Default.ChartViewSettings = chartCtrl.ChartView;
+                TeltaRio.Properties.Settings.Default.Save();
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            prvSaveChartSettings();
+            base.OnFormClosing(e);
         }
 
         /// <summary>
