@@ -20,7 +20,7 @@ namespace Tests
 		}
 
 		#region XML input (the layout loadTablesFromXmlFile reads)
-		private static string Col(string type, string name, string descs, int strLen = 0, bool pop = false, bool ro = false, long min = 0, long max = 0)
+		internal static string Col(string type, string name, string descs, int strLen = 0, bool pop = false, bool ro = false, long min = 0, long max = 0)
 		{
 			string[] d = descs.Split(',');
 			return string.Format("<Column FieldType='{0}' FieldsCount='{1}' Key='1' StringLength='{2}' ReadOnly='{3}' PartOfProject='{4}' FormatView='Decimal' MinValue='{5}' MaxValue='{6}' Name='{7}'><FieldsDescriptions>{8}</FieldsDescriptions></Column>",
@@ -28,12 +28,12 @@ namespace Tests
 		}
 
 		/// <summary>A row's cells; a cell's fields are separated by commas.</summary>
-		private static string Row(params string[] cells)
+		internal static string Row(params string[] cells)
 		{
 			return "<Row><Cells>" + string.Concat(cells.Select(c => "<Cell><Fields>" + string.Concat(c.Split(',').Select(v => "<Field Value='" + v + "'/>")) + "</Fields></Cell>")) + "</Cells></Row>";
 		}
 
-		private static string Table(string name, int key, string[] cols, params string[] rows)
+		internal static string Table(string name, int key, string[] cols, params string[] rows)
 		{
 			return string.Format("<Table ColumnsCount='{0}' Key='{1}' RowsCount='{2}' Name='{3}'><Columns>{4}</Columns><Rows>{5}</Rows></Table>",
 				cols.Length, key, rows.Length, name, string.Concat(cols), string.Concat(rows));
@@ -62,7 +62,7 @@ namespace Tests
 		#endregion
 
 		#region SD files (512-byte blocks: int32 checksum + 508 bytes)
-		private static void WriteSdFile(string path, byte[] data)
+		internal static void WriteSdFile(string path, byte[] data)
 		{
 			using (FileStream file = File.Create(path))
 				for (int i = 0; i < data.Length; i += 508)
@@ -81,7 +81,7 @@ namespace Tests
 			return Enumerable.Range(0, file.Length / 512).SelectMany(i => file.Skip(i * 512 + 4).Take(508)).ToArray();
 		}
 
-		private static byte[] ColDesign(FieldType type, int fields, int strLen = 0, bool pop = false)
+		internal static byte[] ColDesign(FieldType type, int fields, int strLen = 0, bool pop = false)
 		{
 			byte[] rec = new byte[26];
 			BitConverter.GetBytes((short)type).CopyTo(rec, 2);
@@ -92,7 +92,7 @@ namespace Tests
 		}
 
 		/// <summary>A .udt segment: a version 101 header (compressed table design, rows, creator, modify name "Log") and its data chunks.</summary>
-		private static byte[] UdtSegment(uint uniqueNum, short rows, string names, byte[][] cols, byte[] data)
+		internal static byte[] UdtSegment(uint uniqueNum, short rows, string names, byte[][] cols, byte[] data)
 		{
 			List<byte> design = new List<byte>();
 			design.AddRange(BitConverter.GetBytes((short)(6 + 26 * cols.Length)));
@@ -132,7 +132,7 @@ namespace Tests
 		}
 
 		/// <summary>Motors rows: Speed (Int16), On (2 Booleans), Label (String 4), Delay (Timer: 2 bytes, UInt32, 6 bytes).</summary>
-		private static byte[] MotorsRows(params object[][] rows)
+		internal static byte[] MotorsRows(params object[][] rows)
 		{
 			MemoryStream data = new MemoryStream();
 			BinaryWriter writer = new BinaryWriter(data);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using Evteria.DataTables;
@@ -12,7 +11,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
 using Infragistics.Win.UltraWinToolbars;
 using IxvoNor;
-using Xceed.Compression.Formats;
 using Xunit;
 
 namespace Tests
@@ -36,100 +34,33 @@ namespace Tests
 			Directory.Delete(m_Dir, true);
 		}
 
-		#region Files made by 009's writers (.fdt from XML) and from the .udt layout its reader documents
-		static string Col(string type, string name, string descs, int strLen = 0, bool pop = false, bool ro = false, long min = 0, long max = 0)
-		{
-			string[] d = descs.Split(',');
-			return string.Format("<Column FieldType='{0}' FieldsCount='{1}' Key='1' StringLength='{2}' ReadOnly='{3}' PartOfProject='{4}' FormatView='Decimal' MinValue='{5}' MaxValue='{6}' Name='{7}'><FieldsDescriptions>{8}</FieldsDescriptions></Column>",
-				type, d.Length, strLen, ro, pop, min, max, name, string.Concat(d.Select(n => "<Description Name='" + n + "'/>")));
-		}
-
-		static string Table(string name, int key, string[] cols, params string[] rows)
-		{
-			return string.Format("<Table ColumnsCount='{0}' Key='{1}' RowsCount='{2}' Name='{3}'><Columns>{4}</Columns><Rows>{5}</Rows></Table>", cols.Length, key, rows.Length, name, string.Concat(cols),
-				string.Concat(rows.Select(r => "<Row><Cells>" + string.Concat(r.Split('|').Select(c => "<Cell><Fields>" + string.Concat(c.Split(',').Select(v => "<Field Value='" + v + "'/>")) + "</Fields></Cell>")) + "</Cells></Row>")));
-		}
-
+		#region Files made by 009's writers (.fdt from XML) and from the .udt layout its reader documents (DataTablesTests' helpers)
 		/// <summary>Recipes (every editable kind, a 3-field cell, a timer, a string), Limits (a read-only column), Setup (part of project).</summary>
 		internal static string MakeFdt(string dir)
 		{
 			string xml = Path.Combine(dir, "plant.xml"), fdt = Path.Combine(dir, "plant.fdt");
 			File.WriteAllText(xml, "<DataTables><Tables>" +
-				Table("Recipes", 1, new[] { Col("Boolean", "Valves", "In,Out,Drain"), Col("Int16", "Speed", "rpm", min: -100, max: 1000), Col("UInt32", "Count", "pcs", max: 4000000000),
-					Col("Float", "Gain", "x"), Col("String", "Label", "text", strLen: 6), Col("Timer", "Delay", "t") },
-					"true,false,true|-42|3000000000|2.5|Mix|366101", "false,true,false|1000|7|-0.75|Rinse|0", "true,true,true|0|1|100|Dry|35999999") +
-				Table("Limits", 2, new[] { Col("Int32", "Low", "v", min: -70000, max: 70000), Col("Byte", "Code", "c", ro: true, min: 10, max: 200), Col("UInt16", "Level", "l", max: 65535) },
-					"-65000|10|65535", "70000|200|1") +
-				Table("Setup", 3, new[] { Col("Int16", "Preset", "p", pop: true, min: -10, max: 10), Col("UInt16", "Level", "l", max: 500) }, "3|20") +
+				DataTablesTests.Table("Recipes", 1, new[] { DataTablesTests.Col("Boolean", "Valves", "In,Out,Drain"), DataTablesTests.Col("Int16", "Speed", "rpm", min: -100, max: 1000), DataTablesTests.Col("UInt32", "Count", "pcs", max: 4000000000),
+					DataTablesTests.Col("Float", "Gain", "x"), DataTablesTests.Col("String", "Label", "text", strLen: 6), DataTablesTests.Col("Timer", "Delay", "t") },
+					DataTablesTests.Row("true,false,true", "-42", "3000000000", "2.5", "Mix", "366101"), DataTablesTests.Row("false,true,false", "1000", "7", "-0.75", "Rinse", "0"), DataTablesTests.Row("true,true,true", "0", "1", "100", "Dry", "35999999")) +
+				DataTablesTests.Table("Limits", 2, new[] { DataTablesTests.Col("Int32", "Low", "v", min: -70000, max: 70000), DataTablesTests.Col("Byte", "Code", "c", ro: true, min: 10, max: 200), DataTablesTests.Col("UInt16", "Level", "l", max: 65535) },
+					DataTablesTests.Row("-65000", "10", "65535"), DataTablesTests.Row("70000", "200", "1")) +
+				DataTablesTests.Table("Setup", 3, new[] { DataTablesTests.Col("Int16", "Preset", "p", pop: true, min: -10, max: 10), DataTablesTests.Col("UInt16", "Level", "l", max: 500) }, DataTablesTests.Row("3", "20")) +
 				"</Tables></DataTables>");
 			new DataTables(xml, FileType.XML).Save(fdt, FileType.FDT);
 			return fdt;
 		}
 
-		static byte[] ColDesign(FieldType type, int fields, int strLen = 0)
-		{
-			byte[] rec = new byte[26];
-			BitConverter.GetBytes((short)type).CopyTo(rec, 2);
-			BitConverter.GetBytes((short)fields).CopyTo(rec, 6);
-			BitConverter.GetBytes((short)strLen).CopyTo(rec, 10);
-			return rec;
-		}
-
-		/// <summary>A .udt segment: a version 101 header (compressed design, rows, key, creator, modify name) and its data chunks.</summary>
-		static byte[] UdtSegment(uint uniqueNum, short rows, string names, byte[][] cols, byte[] data)
-		{
-			var design = new List<byte>();
-			foreach (short s in new short[] { (short)(6 + 26 * cols.Length), (short)cols.Length, 1, rows }) design.AddRange(BitConverter.GetBytes(s));
-			design.AddRange(cols.SelectMany(c => c));
-			design.AddRange(Encoding.ASCII.GetBytes(names));
-			byte[] packed = XceedCompressedStreamEx.Compress(design.ToArray());
-
-			var header = new List<byte> { 101, 0, 0, 0 };
-			header.AddRange(BitConverter.GetBytes(uniqueNum).Concat(new byte[4]).Concat(BitConverter.GetBytes((short)packed.Length)).Concat(packed));
-			header.AddRange(BitConverter.GetBytes(77).Concat(new byte[2]).Concat(BitConverter.GetBytes(rows)).Concat(new byte[18]));
-			header.AddRange(new byte[] { 2, 0 }.Concat(Encoding.ASCII.GetBytes("T1")).Concat(new byte[] { 3, 0 }).Concat(Encoding.ASCII.GetBytes("PLCLog")));
-
-			byte[] segment = new byte[508 * (1 + (data.Length + 507) / 508)];
-			header.CopyTo(segment);
-			data.CopyTo(segment, 508);
-			return segment;
-		}
-
-		/// <summary>Motors rows: Speed (Int16), On (2 Booleans), Label (String 4), Delay (Timer: 2 bytes, UInt32, 6 bytes).</summary>
-		static byte[] MotorsRows(params object[][] rows)
-		{
-			var data = new MemoryStream();
-			var writer = new BinaryWriter(data);
-			foreach (object[] row in rows)
-			{
-				writer.Write((short)row[0]);
-				writer.Write((byte)row[1]);
-				writer.Write(Encoding.ASCII.GetBytes(((string)row[2]).PadRight(4, '\0')));
-				writer.Write((short)0);
-				writer.Write((uint)row[3]);
-				writer.Write(new byte[6]);
-			}
-			return data.ToArray();
-		}
-
 		/// <summary>A .udt of Motors; appended, a second save section follows and the file opens read-only.</summary>
 		internal static string MakeUdt(string dir, bool appended)
 		{
-			byte[][] motors = { ColDesign(FieldType.Int16, 1), ColDesign(FieldType.Boolean, 2), ColDesign(FieldType.String, 1, 4), ColDesign(FieldType.Timer, 1) };
+			byte[][] motors = { DataTablesTests.ColDesign(FieldType.Int16, 1), DataTablesTests.ColDesign(FieldType.Boolean, 2), DataTablesTests.ColDesign(FieldType.String, 1, 4), DataTablesTests.ColDesign(FieldType.Timer, 1) };
 			const string names = "Motors\0Speed\0rpm\0On\0fwd\0rev\0Label\0txt\0Delay\0t";
-			IEnumerable<byte> data = UdtSegment(5, 2, names, motors, MotorsRows(new object[] { (short)-300, (byte)1, "ab", 366101u }, new object[] { (short)1200, (byte)2, "wxyz", 0u }));
+			IEnumerable<byte> data = DataTablesTests.UdtSegment(5, 2, names, motors, DataTablesTests.MotorsRows(new object[] { (short)-300, (byte)1, "ab", 366101u }, new object[] { (short)1200, (byte)2, "wxyz", 0u }));
 			if (appended)
-				data = data.Concat(UdtSegment(5, 1, names, motors, MotorsRows(new object[] { (short)7, (byte)3, "c", 100u })));
-			byte[] bytes = data.ToArray();
+				data = data.Concat(DataTablesTests.UdtSegment(5, 1, names, motors, DataTablesTests.MotorsRows(new object[] { (short)7, (byte)3, "c", 100u })));
 			string path = Path.Combine(dir, appended ? "log-appended.udt" : "log.udt");
-			using (FileStream file = File.Create(path))
-				for (int i = 0; i < bytes.Length; i += 508)
-				{
-					int sum = 0;
-					for (int j = i; j < i + 508; j += 2) sum += BitConverter.ToInt16(bytes, j);
-					file.Write(BitConverter.GetBytes(sum & 0xFFFFFF), 0, 4);
-					file.Write(bytes, i, 508);
-				}
+			DataTablesTests.WriteSdFile(path, data.ToArray());
 			return path;
 		}
 		#endregion
