@@ -63,13 +63,8 @@ namespace Infragistics.Win.UltraWinDock
 		public Rectangle OriginalControlBounds { get; set; }
 	}
 
-	public partial class DockablePanesCollection : Collection<DockablePaneBase>
+	public partial class DockablePanesCollection : RangeCollection<DockablePaneBase>
 	{
-		public void AddRange(DockablePaneBase[] panes)
-		{
-			foreach (DockablePaneBase pane in panes)
-				Add(pane);
-		}
 	}
 
 	public partial class DockAreaPane : DockablePaneBase
@@ -86,13 +81,8 @@ namespace Infragistics.Win.UltraWinDock
 		public DockablePanesCollection Panes { get; private set; }
 	}
 
-	public partial class DockAreasCollection : Collection<DockAreaPane>
+	public partial class DockAreasCollection : RangeCollection<DockAreaPane>
 	{
-		public void AddRange(DockAreaPane[] areas)
-		{
-			foreach (DockAreaPane area in areas)
-				Add(area);
-		}
 	}
 
 	public partial class UnpinnedTabArea : Control

@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Toolbars by index or by key; the key lookup ignores case and throws when missing.</summary>
-	public partial class UltraToolbarsCollection : Collection<UltraToolbar>
+	public partial class UltraToolbarsCollection : RangeCollection<UltraToolbar>
 	{
 		public UltraToolbar this[string key]
 		{
@@ -151,11 +151,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		public void AddRange(UltraToolbar[] toolbars)
-		{
-			foreach (UltraToolbar toolbar in toolbars)
-				Add(toolbar);
-		}
 	}
 
 	public partial class UltraToolbarsManager

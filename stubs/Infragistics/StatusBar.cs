@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 	}
 
 	/// <summary>Panels by index or by key (case ignored); added panels show on the bar.</summary>
-	public partial class UltraStatusPanelsCollection : Collection<UltraStatusPanel>
+	public partial class UltraStatusPanelsCollection : RangeCollection<UltraStatusPanel>
 	{
 		private readonly UltraStatusBar _owner;
 
@@ -130,12 +130,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 						return panel;
 				throw new KeyNotFoundException("No panel with the key '" + key + "'.");
 			}
-		}
-
-		public void AddRange(UltraStatusPanel[] panels)
-		{
-			foreach (UltraStatusPanel panel in panels)
-				Add(panel);
 		}
 
 		protected override void InsertItem(int index, UltraStatusPanel item)

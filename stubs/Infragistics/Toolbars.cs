@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Tools by index or by key; the key lookup ignores case and throws when missing.</summary>
-	public partial class ToolsCollection : Collection<ToolBase>
+	public partial class ToolsCollection : RangeCollection<ToolBase>
 	{
 		private readonly UltraToolbarsManager _owner;
 
@@ -206,12 +206,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (string.Equals(tool.Key, key, StringComparison.OrdinalIgnoreCase))
 					return true;
 			return false;
-		}
-
-		public void AddRange(ToolBase[] tools)
-		{
-			foreach (ToolBase tool in tools)
-				Add(tool);
 		}
 
 		protected override void InsertItem(int index, ToolBase item)
@@ -265,13 +259,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		public ToolsCollection Tools { get; private set; }
 	}
 
-	public partial class RibbonGroupsCollection : Collection<RibbonGroup>
+	public partial class RibbonGroupsCollection : RangeCollection<RibbonGroup>
 	{
-		public void AddRange(RibbonGroup[] groups)
-		{
-			foreach (RibbonGroup group in groups)
-				Add(group);
-		}
 	}
 
 	public partial class RibbonTab
@@ -288,13 +277,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		public RibbonGroupsCollection Groups { get; private set; }
 	}
 
-	public partial class RibbonTabsCollection : Collection<RibbonTab>
+	public partial class RibbonTabsCollection : RangeCollection<RibbonTab>
 	{
-		public void AddRange(RibbonTab[] tabs)
-		{
-			foreach (RibbonTab tab in tabs)
-				Add(tab);
-		}
 	}
 
 	public partial class Ribbon

@@ -2,6 +2,7 @@
 // Office 2007 colour scheme and the UI-element creation filter. They only set a look here, so
 // they are plain properties; no UI elements are made, so a creation filter is never called.
 using System;
+using System.Collections.ObjectModel;
 using System.Drawing;
 
 namespace Infragistics.Win
@@ -22,6 +23,16 @@ namespace Infragistics.Win
 		public object Image { get; set; }
 		public Alpha BackColorAlpha { get; set; }
 		public Color ForeColor { get; set; }
+	}
+
+	/// <summary>The base of the collections whose designer code adds its items with AddRange.</summary>
+	public class RangeCollection<T> : Collection<T>
+	{
+		public void AddRange(T[] items)
+		{
+			foreach (T item in items)
+				Add(item);
+		}
 	}
 
 	public partial class UIElement
