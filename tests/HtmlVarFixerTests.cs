@@ -140,7 +140,8 @@ namespace Tests
 		{
 			using (aboutControl a = new aboutControl())
 			{
-				Assert.Equal("Tools", a.Controls.Find("labelProductName", true)[0].Text);
+				Assert.Equal("About SD Card Suite", a.Text);
+				Assert.Equal("SD Card Suite", a.Controls.Find("labelProductName", true)[0].Text);
 				Assert.Equal("Version 1.0.0.0", a.Controls.Find("labelVersion", true)[0].Text);
 			}
 		}

@@ -99,6 +99,7 @@ namespace Tests
 		[Fact]
 		public void ListenGetsTheCallingPlcAndStopListeningEndsIt()
 		{
+			Directory.CreateDirectory(Path.GetDirectoryName(CommunicationSettings.SettingsFile));
 			File.WriteAllLines(CommunicationSettings.SettingsFile, new[] { "Channel=EthernetListener", "LocalPort=20300", "UnitID=3", "PlcName=" });
 			click(m_View, "toolConnect");
 			pump(() => m_Explorer.Plc != null && m_Explorer.ConnectionText.StartsWith("Listener"));
