@@ -161,16 +161,16 @@ namespace Tests
 			Assert.Equal(new object[] { 0L, 0f }, new[] { recipes.Cells[1, 1].Fields[0].Value, recipes.Cells[1, 2].Fields[0].Value });
 		}
 
-		/// <summary>Mono's text box cell puts its own editor in (README, Not run here), so the grid's BeginEdit isn't used: the editor the cell names is set up as a grid sets it up.</summary>
+		/// <summary>The grid's BeginEdit puts in the editor the cell names, on the cell's timer text.</summary>
 		[Fact]
 		public void TimerColumnCellsEditAsTimerText()
 		{
 			DataGridView grid = new DataGridView();
 			grid.Columns.Add(new DataGridTimerColumn());
 			grid.Rows.Add("01:02:03.04");
-			DataGridViewCell cell = grid.Rows[0].Cells[0];
-			IDataGridViewEditingControl editor = (IDataGridViewEditingControl)Activator.CreateInstance(cell.EditType);
-			editor.EditingControlFormattedValue = cell.FormattedValue;
+			grid.CurrentCell = grid.Rows[0].Cells[0];
+			Assert.True(grid.BeginEdit(true));
+			IDataGridViewEditingControl editor = Assert.IsType<DataGridViewTimerEditingControl>(grid.EditingControl);
 
 			Assert.Equal("01:02:03.04", editor.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting));
 			((Control)editor).Text = "102030405";

@@ -9,7 +9,10 @@ namespace LantaBex.Objects
 
         public override void InitializeEditingControl(int rowIndex, Object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's text box cell puts a text box of its own in, in place of the timer editor the
+            // grid has already made from EditType, so the base is called only where Mono isn't.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             // The cast yields null if the grid's editing control is another type, and the next
             // line then throws.
             DataGridViewTimerEditingControl calendar = this.DataGridView.EditingControl as DataGridViewTimerEditingControl;
