@@ -129,9 +129,13 @@ namespace Tests
 		public void RefreshShowsAFileNewOnTheCard()
 		{
 			connect();
+			TreeView tree = (TreeView)field(m_Explorer, "treeFolders");
+			tree.SelectedNode = tree.Nodes["Log"];
 			write(@"card/Log/second.ulg", 10);
 			run(() => m_Presenter.ReloadFilesList());
 			Assert.Equal(new[] { "machine.ulg", "second.ulg" }, m_Presenter.GetSdFolderFromPath("Log").Files.Select(f => f.Name));
+			Assert.Equal("Log", tree.SelectedNode.FullPath);
+			Assert.Equal(new[] { "machine.ulg", "second.ulg" }, ((ListView)field(m_Explorer, "listFiles")).Items.Cast<ListViewItem>().Select(i => i.Text));
 		}
 
 		[Fact]

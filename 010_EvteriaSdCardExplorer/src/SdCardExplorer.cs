@@ -387,8 +387,13 @@ namespace Evteria.SdCardExplorer
             {
                 MethodInvoker ProcessDirRelist = delegate()
                 {
+                    // Mono's TreeView selects the selected node's following siblings while it is
+                    // cleared, and treeFolders_AfterSelect then overwrites m_SelectedDir, so the
+                    // folder to reselect is kept before the clear.
+                    string selectedDir = m_SelectedDir;
                     treeFolders.BeginUpdate();
                     treeFolders.Nodes.Clear();
+                    m_SelectedDir = selectedDir;
                     TreeNode rootNode = new TreeNode();
 
                     updateFoldersAndFilesLists(homeDir, rootNode, true);
