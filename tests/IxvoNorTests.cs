@@ -261,6 +261,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EveryHomeToolIsOnTheStripOrInItsOverflow()
+		{
+			MainView view = Open(MakeFdt(m_Dir));
+			ToolStrip home = (ToolStrip)view.Controls.Find("RibbonTab", true)[0];
+
+			Assert.All(home.Items.Cast<ToolStripItem>().Where(i => i.Available), i => Assert.True(i.Placement == ToolStripItemPlacement.Overflow || home.ClientRectangle.Contains(i.Bounds), i.Text));
+		}
+
+		[Fact]
 		public void CtrlASelectsEveryRow()
 		{
 			MainView view = Open(MakeFdt(m_Dir));

@@ -450,6 +450,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			ToolStrip tabStrip = new ToolStrip();
 			tabStrip.Name = "RibbonTab";
 			tabStrip.GripStyle = ToolStripGripStyle.Hidden;
+			// Mono lays the overflow out on its old items when an item goes back onto the strip, which
+			// leaves that item where it stood in the overflow, off the strip; the overflow waits here
+			// until the strip's layout is done.
+			tabStrip.Layout += delegate { tabStrip.OverflowButton.DropDown.SuspendLayout(); };
+			tabStrip.LayoutCompleted += delegate { tabStrip.OverflowButton.DropDown.ResumeLayout(); };
 			foreach (RibbonTab tab in Ribbon.NonInheritedRibbonTabs)
 			{
 				ToolStripMenuItem tabItem = new ToolStripMenuItem(tab.Caption);
