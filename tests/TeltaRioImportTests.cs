@@ -61,18 +61,22 @@ namespace Tests
 			return new byte[] { 0, 2, 1, 0 }.Concat(BitConverter.GetBytes(5u)).Concat(Encoding.ASCII.GetBytes("PLC1".PadRight(20, '\0'))).Concat(record).ToArray();
 		}
 
-		/// <summary>A .utr: header block (trend 3, sample time 10, two curves, one decimal on the first) and one block of samples.</summary>
-		private static void Utr(string path, params short[] samples)
+		/// <summary>A .utr: header block (trend 3, sample time 10, two curves, one decimal on the first), then a block for each array of samples.</summary>
+		private static void Utr(string path, params short[][] blocks)
 		{
-			byte[] utr = new byte[1024];
-			foreach (int[] f in new[] { new[] { 0, 1 }, new[] { 2, 3 }, new[] { 4, 10 }, new[] { 6, 2 }, new[] { 32, 1 }, new[] { 34, 1 }, new[] { 38, 12 }, new[] { 80, 1 }, new[] { 86, 13 }, new[] { 512, samples.Length / 2 } })
+			byte[] utr = new byte[512 * (blocks.Length + 1)];
+			foreach (int[] f in new[] { new[] { 0, 1 }, new[] { 2, 3 }, new[] { 4, 10 }, new[] { 6, 2 }, new[] { 32, 1 }, new[] { 34, 1 }, new[] { 38, 12 }, new[] { 80, 1 }, new[] { 86, 13 } })
 				BitConverter.GetBytes((short)f[1]).CopyTo(utr, f[0]);
 			BitConverter.GetBytes(3913056000u).CopyTo(utr, 8);	// 1 Jan 2024
 			Encoding.ASCII.GetBytes("M90").CopyTo(utr, 12);
 			Encoding.ASCII.GetBytes("Temp").CopyTo(utr, 48);
 			Encoding.ASCII.GetBytes("Level").CopyTo(utr, 96);
-			for (int i = 0; i < samples.Length; i++)
-				BitConverter.GetBytes(samples[i]).CopyTo(utr, 528 + 2 * i);
+			for (int b = 0; b < blocks.Length; b++)
+			{
+				BitConverter.GetBytes((short)(blocks[b].Length / 2)).CopyTo(utr, 512 * (b + 1));
+				for (int i = 0; i < blocks[b].Length; i++)
+					BitConverter.GetBytes(blocks[b][i]).CopyTo(utr, 512 * (b + 1) + 16 + 2 * i);
+			}
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllBytes(path, utr);
 		}
@@ -87,7 +91,7 @@ namespace Tests
 			LantaBexTests.Recipes(m_Dir);
 			Directory.CreateDirectory(Path.Combine(root, "DT", "DT2"));
 			new DataTables(Path.Combine(m_Dir, "recipes.xml"), FileType.XML).Save(Path.Combine(root, "DT", "DT2", "recipes.fdt"), FileType.FDT);
-			Utr(Path.Combine(root, "TRENDS", "TRENDS1", "trend.utr"), 215, 40, 220, 41, 218, 39);
+			Utr(Path.Combine(root, "TRENDS", "TRENDS1", "trend.utr"), new short[] { 215, 40, 220, 41, 218, 39 });
 			return root;
 		}
 		#endregion
@@ -136,6 +140,19 @@ namespace Tests
 			Assert.False(Directory.Exists(Path.Combine(m_Dir, "SD", "SD Card Backup")));
 			Assert.True(File.Exists(Path.Combine(result[0], "TRENDS", "TRENDS1", "trend.usd")));
 			Assert.Equal("0,5,1,0,a,00:00:00.00", File.ReadAllLines(Path.Combine(result[1], "DT", "DT1", "tables_Motors.csv"))[1]);
+		}
+
+		[Fact]
+		public void TrendWithABlockShortOfItsCapacityKeepsAllItsSamples()
+		{
+			string local = Path.Combine(m_Dir, "local");
+			Utr(Path.Combine(local, "TRENDS", "trend.utr"), new short[] { 215, 40, 220, 41, 218, 39 }, new short[] { 221, 42 });
+
+			List<string> result = Converter(local, ImportType.Local_Folder).Convert();
+
+			string[] rows = File.ReadAllLines(Path.Combine(result[1], "TRENDS", "trend.csv"));
+			Assert.Equal(5, rows.Length);
+			Assert.StartsWith("22.1,42,", rows[4]);
 		}
 
 		[Fact]

@@ -18,7 +18,8 @@
 // .usd trend text written (lines end with CR LF; the last line has no line end):
 //   version|trend|model|sampleTime|curves~
 //   valid|digits|type|address|yMax|yMin|name~          one line per curve
-//   Block n~  then per curve  v|v|...|                  one group per data block
+//   Block n~  then per curve  v|v|...|                  the samples in order, samplesPerBlock to a
+//                                                       group (the last group may hold fewer)
 //   Blocks~   then  offset|offset|...|                  byte offsets of the "Block n~" lines
 //   total|samplesPerBlock|samplesInLastBlock|offsetOfBlocksLine|**startSeconds
 using System;
@@ -69,20 +70,25 @@ namespace Evteria.TrendConverter
                                 prvText(utr, o + 16, 32) + "~\r\n");
                 }
 
+                // Where each sample starts in the .utr, block after block; a block may hold fewer
+                // than perBlock, but every .usd block but the last must be full.
+                List<int> samples = new List<int>();
+                for (int b = BLOCK_SIZE; b + BLOCK_SIZE <= utr.Length; b += BLOCK_SIZE)
+                    for (int s = 0; s < Math.Min((int)BitConverter.ToInt16(utr, b), perBlock); s++)
+                        samples.Add(b + BLOCK_HEADER_SIZE + s * numOfCurves * 2);
+
                 List<int> blockOffsets = new List<int>();
                 int total = 0;
                 int inLastBlock = 0;
-                for (int b = BLOCK_SIZE; b + BLOCK_SIZE <= utr.Length; b += BLOCK_SIZE)
+                for (int first = 0; first < samples.Count; first += perBlock)
                 {
-                    int count = Math.Min((int)BitConverter.ToInt16(utr, b), perBlock);
-                    if (count <= 0)
-                        continue;
+                    int count = Math.Min(samples.Count - first, perBlock);
                     blockOffsets.Add(text.Length);
                     text.Append("Block " + blockOffsets.Count + "~\r\n");
                     for (int c = 0; c < numOfCurves; c++)
                     {
-                        for (int s = 0; s < count; s++)
-                            text.Append(BitConverter.ToInt16(utr, b + BLOCK_HEADER_SIZE + (s * numOfCurves + c) * 2) + "|");
+                        for (int s = first; s < first + count; s++)
+                            text.Append(BitConverter.ToInt16(utr, samples[s] + c * 2) + "|");
                         text.Append("\r\n");
                     }
                     total += count;
