@@ -190,6 +190,19 @@ namespace Tests
 			explorer.Dispose();
 		}
 
+		[Fact]
+		public void FolderAddedWithoutAliasShowsItsName()
+		{
+			string file = MakeProject("Tree"), card = Directory.CreateDirectory(Path.Combine(m_Dir, "card")).FullName;
+			SolutionExplorer explorer = new SolutionExplorer();
+			explorer.Load(SdDataProject.Load(file), file);
+
+			explorer.AddPath(card + Path.DirectorySeparatorChar, "");	//as an import with an empty alias adds it
+
+			Assert.Equal("card", Tree(explorer).Nodes[0].Nodes[0].Text);
+			explorer.Dispose();
+		}
+
 		#region Helpers
 		/// <summary>An empty project saved by SdDataProject, in the test folder or the one given.</summary>
 		string MakeProject(string name, string folder = null)

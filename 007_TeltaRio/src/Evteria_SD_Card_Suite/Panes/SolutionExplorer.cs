@@ -62,7 +62,7 @@ namespace Evteria_SD_Card_Suite.Panes
             treeView.Nodes.Add(root);
             foreach (SdDataFolder folder in m_Project.Folders)
             {
-                string text = string.IsNullOrEmpty(folder.Alias) ? Path.GetFileName(folder.Path) : folder.Alias;
+                string text = string.IsNullOrEmpty(folder.Alias) ? Path.GetFileName(folder.Path.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)) : folder.Alias;
                 if (Directory.Exists(folder.Path))
                 {
                     SurfaceTreeNode node = new SurfaceTreeNode(text, folder.Path, Globals.SurfaceTreeNodeType.MainDirectory);
