@@ -206,6 +206,32 @@ namespace Tests
 			Assert.Equal(enMainFormMsgCode.eMFMC_TrendPlayStop, messages.Last());
 		}
 
+		/// <summary>Presses and releases key as the message loop hands keys on: to the focused control, which pre-processes each (the form's dialog keys) and gets it unless that took it.</summary>
+		private static void Press(Form form, Keys key)
+		{
+			foreach (int msg in new[] { 0x100, 0x101 })	// WM_KEYDOWN, WM_KEYUP
+			{
+				Control focused = form;
+				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+					focused = ((ContainerControl)focused).ActiveControl;
+				Message m = Message.Create(focused.Handle, msg, (IntPtr)key, IntPtr.Zero);
+				if (focused.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+					focused.WindowTarget.OnMessage(ref m);
+			}
+		}
+
+		[Fact]
+		public void ArrowKeysOnTheChartPage()
+		{
+			WithChart(WriteTrend(350, 5), (control, chart) =>
+			{
+				chart.Focus();
+				foreach (Keys key in new[] { Keys.Right, Keys.Right, Keys.Left })
+					Press(chart.FindForm(), key);
+				Assert.Equal(Start.AddSeconds(50), FirstTime(chart));
+			});
+		}
+
 		[Fact]
 		public void CurvesAreChosenByTickBoxAndGroupHeaderMenu()
 		{

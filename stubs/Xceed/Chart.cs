@@ -538,6 +538,17 @@ namespace Xceed.Chart
 			Draw(e.Graphics, ClientRectangle);
 		}
 
+		/// <summary>The arrow keys go to the chart's key events rather than moving the focus.</summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			switch (keyData & Keys.KeyCode)
+			{
+				case Keys.Left: case Keys.Right: case Keys.Up: case Keys.Down:
+					return true;
+			}
+			return base.IsInputKey(keyData);
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
