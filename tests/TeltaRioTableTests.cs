@@ -67,6 +67,7 @@ namespace Tests
 
 			Select(m_Alarms);
 			Assert.Equal(new[] { "Overheat" }, Column(Grid(), 5));
+			Assert.True(grid.IsDisposed);	// with the table view it was on
 
 			Select(Path.GetDirectoryName(m_Motors));
 			Assert.Empty(Controls(m_View).OfType<UltraGrid>());

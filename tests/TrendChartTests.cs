@@ -375,6 +375,55 @@ namespace Tests
 			}
 		}
 
+		/// <summary>Runs job on the manager's window showing a project whose folder holds trend0.usd, trend1.usd, ... of the sample counts.</summary>
+		private static void WithManager(Action<MainView, string> job, params int[] samples)
+		{
+			string card = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "trends_" + Guid.NewGuid().ToString("N"))).FullName;
+			for (int i = 0; i < samples.Length; i++)
+				File.Move(WriteTrend(samples[i], 5), Path.Combine(card, "trend" + i + ".usd"));
+			SdDataProject sdp = new SdDataProject();
+			sdp.Folders.Add(new SdDataFolder { Path = card, Alias = "Card" });
+			sdp.Save(Path.Combine(card, "Plant.sddp"));
+			try
+			{
+				using (MainView view = new MainView(Path.Combine(card, "Plant.sddp")))
+				{
+					view.Show();
+					job(view, card);
+				}
+			}
+			finally
+			{
+				TeltaRio.Properties.Settings.Default.ChartCtrlButtons = null;
+				TeltaRio.Properties.Settings.Default.Save();
+				Directory.Delete(card, true);
+			}
+		}
+
+		/// <summary>Selects the tree node of a path, as a click on it does.</summary>
+		private static void Select(MainView view, string path)
+		{
+			TreeView tree = Controls(view).OfType<TreeView>().Single();
+			tree.SelectedNode = tree.Nodes.Find(path, true).Single();
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void ManagerDisposesTheChartsItTakesOut()
+		{
+			WithManager((view, card) =>
+			{
+				Select(view, Path.Combine(card, "trend0.usd"));
+				CustomChartControl first = Controls(view).OfType<CustomChartControl>().Single();
+				Select(view, Path.Combine(card, "trend1.usd"));
+				CustomChartControl second = Controls(view).OfType<CustomChartControl>().Single();
+				Assert.True(first.IsDisposed);
+
+				Select(view, card);
+				Assert.True(second.IsDisposed);
+			}, 150, 150);
+		}
+
 		[Fact]
 		public void ExportSendsTheSelectedTrendWithAllSamplesToExcel()
 		{

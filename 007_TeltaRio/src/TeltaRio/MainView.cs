@@ -193,6 +193,7 @@ namespace TeltaRio
                 // print and export cannot act on a stale view.
                 default:
                     pnlNodeView.Controls.Clear();
+                    _currView?.Dispose();
                     _currView = null;
                     tableName = null;
                     _currViewType = MainView.enViewType.eVT_Unknown;
@@ -326,6 +327,7 @@ namespace TeltaRio
             ctrlViewTable ctrl = new ctrlViewTable();
             this.SuspendLayout();
             pnlNodeView.Controls.Remove(_currView);
+            _currView?.Dispose();
             _currView = ctrl;
             _currView.Dock = DockStyle.Fill;
             pnlNodeView.Controls.Add(_currView);
@@ -377,6 +379,7 @@ namespace TeltaRio
                 chartCtrl.Title = title;
             }
             pnlNodeView.Controls.Remove(_currView);
+            _currView?.Dispose();
             _currView = chartCtrl;
             _currView.Dock = DockStyle.Fill;
             pnlNodeView.Controls.Add(_currView);
