@@ -179,7 +179,7 @@ namespace Tests
 		}
 
 		/// <summary>Answers the save dialog titled title with the file path.</summary>
-		static bool Save(Form f, string title, string path)
+		internal static bool Save(Form f, string title, string path)
 		{
 			if (f.Text != title) return false;
 			Controls(f).OfType<ComboBox>().First(c => c.Visible && c.Enabled && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
@@ -203,7 +203,7 @@ namespace Tests
 		}
 
 		/// <summary>Closes the message box captioned caption.</summary>
-		static bool Report(Form f, string caption)
+		internal static bool Report(Form f, string caption)
 		{
 			if (f.Text != caption) return false;
 			f.DialogResult = DialogResult.OK;
@@ -211,7 +211,7 @@ namespace Tests
 		}
 
 		/// <summary>Runs act; the modal forms it shows get the answers in turn (an answer that returns false waits for the next form).</summary>
-		static void Answer(Action act, params Func<Form, bool>[] answers)
+		internal static void Answer(Action act, params Func<Form, bool>[] answers)
 		{
 			int next = 0;
 			using (Timer timer = new Timer() { Interval = 100 })

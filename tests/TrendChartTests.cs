@@ -425,6 +425,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ManagerTrendExportThatFailsReportsAnError()
+		{
+			WithManager((view, card) =>
+			{
+				Select(view, Path.Combine(card, "trend0.usd"));
+				enExportReport result = enExportReport.eER_NoError;
+
+				TeltaRioTableTests.Answer(() => result = Controls(view).OfType<CustomChartControl>().Single().ExportTrend2Excel(),
+					f => TeltaRioTableTests.Save(f, "Select Destination Excel File", Path.Combine(card, "trend0.usd", "trend.xlsx")),	// its folder is a file
+					f => TeltaRioTableTests.Report(f, "Export to Excel report"));
+
+				Assert.Equal(enExportReport.eER_Error, result);
+			}, 150);
+		}
+
+		[Fact]
 		public void ExportSendsTheSelectedTrendWithAllSamplesToExcel()
 		{
 			string xlsx = Path.Combine(Path.GetTempPath(), "trend_" + Guid.NewGuid().ToString("N") + ".xlsx");

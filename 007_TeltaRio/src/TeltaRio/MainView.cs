@@ -491,6 +491,7 @@ namespace TeltaRio
                         catch (Exception ex)
                         {
                             lastError = ex.Message;
+                            exportRes = enExportReport.eER_Error;
                         }
                         prvExcelReport(exportRes, lastError, filePath);
                         dt.Dispose();
