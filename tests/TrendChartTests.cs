@@ -206,6 +206,32 @@ namespace Tests
 			Assert.Equal(enMainFormMsgCode.eMFMC_TrendPlayStop, messages.Last());
 		}
 
+		/// <summary>Presses and releases key as the message loop hands keys on: to the focused control, which pre-processes each (the form's dialog keys) and gets it unless that took it.</summary>
+		private static void Press(Form form, Keys key)
+		{
+			foreach (int msg in new[] { 0x100, 0x101 })	// WM_KEYDOWN, WM_KEYUP
+			{
+				Control focused = form;
+				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+					focused = ((ContainerControl)focused).ActiveControl;
+				Message m = Message.Create(focused.Handle, msg, (IntPtr)key, IntPtr.Zero);
+				if (focused.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+					focused.WindowTarget.OnMessage(ref m);
+			}
+		}
+
+		[Fact]
+		public void ArrowKeysOnTheChartPage()
+		{
+			WithChart(WriteTrend(350, 5), (control, chart) =>
+			{
+				chart.Focus();
+				foreach (Keys key in new[] { Keys.Right, Keys.Right, Keys.Left })
+					Press(chart.FindForm(), key);
+				Assert.Equal(Start.AddSeconds(50), FirstTime(chart));
+			});
+		}
+
 		[Fact]
 		public void CurvesAreChosenByTickBoxAndGroupHeaderMenu()
 		{
@@ -347,6 +373,71 @@ namespace Tests
 				TeltaRio.Properties.Settings.Default.ChartCtrlButtons = null;
 				TeltaRio.Properties.Settings.Default.Save();
 			}
+		}
+
+		/// <summary>Runs job on the manager's window showing a project whose folder holds trend0.usd, trend1.usd, ... of the sample counts.</summary>
+		private static void WithManager(Action<MainView, string> job, params int[] samples)
+		{
+			string card = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "trends_" + Guid.NewGuid().ToString("N"))).FullName;
+			for (int i = 0; i < samples.Length; i++)
+				File.Move(WriteTrend(samples[i], 5), Path.Combine(card, "trend" + i + ".usd"));
+			SdDataProject sdp = new SdDataProject();
+			sdp.Folders.Add(new SdDataFolder { Path = card, Alias = "Card" });
+			sdp.Save(Path.Combine(card, "Plant.sddp"));
+			try
+			{
+				using (MainView view = new MainView(Path.Combine(card, "Plant.sddp")))
+				{
+					view.Show();
+					job(view, card);
+				}
+			}
+			finally
+			{
+				TeltaRio.Properties.Settings.Default.ChartCtrlButtons = null;
+				TeltaRio.Properties.Settings.Default.Save();
+				Directory.Delete(card, true);
+			}
+		}
+
+		/// <summary>Selects the tree node of a path, as a click on it does.</summary>
+		private static void Select(MainView view, string path)
+		{
+			TreeView tree = Controls(view).OfType<TreeView>().Single();
+			tree.SelectedNode = tree.Nodes.Find(path, true).Single();
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void ManagerDisposesTheChartsItTakesOut()
+		{
+			WithManager((view, card) =>
+			{
+				Select(view, Path.Combine(card, "trend0.usd"));
+				CustomChartControl first = Controls(view).OfType<CustomChartControl>().Single();
+				Select(view, Path.Combine(card, "trend1.usd"));
+				CustomChartControl second = Controls(view).OfType<CustomChartControl>().Single();
+				Assert.True(first.IsDisposed);
+
+				Select(view, card);
+				Assert.True(second.IsDisposed);
+			}, 150, 150);
+		}
+
+		[Fact]
+		public void ManagerTrendExportThatFailsReportsAnError()
+		{
+			WithManager((view, card) =>
+			{
+				Select(view, Path.Combine(card, "trend0.usd"));
+				enExportReport result = enExportReport.eER_NoError;
+
+				TeltaRioTableTests.Answer(() => result = Controls(view).OfType<CustomChartControl>().Single().ExportTrend2Excel(),
+					f => TeltaRioTableTests.Save(f, "Select Destination Excel File", Path.Combine(card, "trend0.usd", "trend.xlsx")),	// its folder is a file
+					f => TeltaRioTableTests.Report(f, "Export to Excel report"));
+
+				Assert.Equal(enExportReport.eER_Error, result);
+			}, 150);
 		}
 
 		[Fact]
