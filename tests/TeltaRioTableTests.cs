@@ -160,10 +160,15 @@ namespace Tests
 		}
 
 		#region Helpers
-		/// <summary>Selects the tree node of a path, as a click on it does.</summary>
 		void Select(string path)
 		{
-			TreeView tree = Controls(m_View).OfType<TreeView>().Single();
+			Select(m_View, path);
+		}
+
+		/// <summary>Selects the tree node of a path, as a click on it does.</summary>
+		internal static void Select(MainView view, string path)
+		{
+			TreeView tree = Controls(view).OfType<TreeView>().Single();
 			tree.SelectedNode = tree.Nodes.Find(path, true).Single();
 			Application.DoEvents();
 		}

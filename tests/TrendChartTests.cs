@@ -400,26 +400,18 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Selects the tree node of a path, as a click on it does.</summary>
-		private static void Select(MainView view, string path)
-		{
-			TreeView tree = Controls(view).OfType<TreeView>().Single();
-			tree.SelectedNode = tree.Nodes.Find(path, true).Single();
-			Application.DoEvents();
-		}
-
 		[Fact]
 		public void ManagerDisposesTheChartsItTakesOut()
 		{
 			WithManager((view, card) =>
 			{
-				Select(view, Path.Combine(card, "trend0.usd"));
+				TeltaRioTableTests.Select(view, Path.Combine(card, "trend0.usd"));
 				CustomChartControl first = Controls(view).OfType<CustomChartControl>().Single();
-				Select(view, Path.Combine(card, "trend1.usd"));
+				TeltaRioTableTests.Select(view, Path.Combine(card, "trend1.usd"));
 				CustomChartControl second = Controls(view).OfType<CustomChartControl>().Single();
 				Assert.True(first.IsDisposed);
 
-				Select(view, card);
+				TeltaRioTableTests.Select(view, card);
 				Assert.True(second.IsDisposed);
 			}, 150, 150);
 		}
@@ -429,7 +421,7 @@ namespace Tests
 		{
 			WithManager((view, card) =>
 			{
-				Select(view, Path.Combine(card, "trend0.usd"));
+				TeltaRioTableTests.Select(view, Path.Combine(card, "trend0.usd"));
 				enExportReport result = enExportReport.eER_NoError;
 
 				TeltaRioTableTests.Answer(() => result = Controls(view).OfType<CustomChartControl>().Single().ExportTrend2Excel(),
