@@ -31,6 +31,7 @@ namespace HtmlVarFixer
             m_commentEndSign = COMMENT_END_SIGN;
             m_commentStartSign = COMMENT_START_SIGN;
             AllignTo = pAllignTo;
+            m_maxVarLen = 35;
         }
 
         #endregion
