@@ -36,8 +36,8 @@ namespace LantaBex.Objects
         }
 
         /// <summary>
-        /// This hides the base SortMode and keeps its own field, so the grid's header sorting reads
-        /// the base value, not this one.
+        /// This hides the base SortMode and keeps its own field, passing each new value on to the
+        /// base so the grid's header sorting follows it.
         /// </summary>
         public DataGridViewColumnSortMode SortMode
         {
@@ -51,6 +51,7 @@ namespace LantaBex.Objects
                     throw new InvalidOperationException("Value conflicts with DataGridView.SelectionMode.");
                 }
                 sortMode = value;
+                base.SortMode = value;
             }
         }
 
