@@ -54,7 +54,7 @@ namespace LantaBex.Objects {
 
                 // Copies only as many bytes as were built, so any bytes left in the row keep their
                 // old values.
-                Array.Copy(Temp, 0, L, Offset, Temp.Length);
+                Array.Copy(Temp, 0, L, Offset, Math.Min(Temp.Length, pColumn.SizeOfColumn));
             }
             pColumn.ColumnData = L;
         }
@@ -75,7 +75,7 @@ namespace LantaBex.Objects {
                 // Clearing CellData stops bytes from the previous row carrying over into a shorter
                 // row.
                 Array.Clear(CellData, 0, CellData.Length);
-                Array.Copy(Vals, 0, CellData, 0, Vals.Length);
+                Array.Copy(Vals, 0, CellData, 0, Math.Min(Vals.Length, CellData.Length));
                 Array.Copy(CellData, 0, L, Offset, CellData.Length);
             }
             pColumn.ColumnData = L;
@@ -578,8 +578,9 @@ namespace LantaBex.Objects {
 
         /// <summary>
         /// Fills a "00:00:00.00" mask from the right with the digits of the input. A character that
-        /// is not a digit still takes up a slot, which keeps the 0 already there, and the
-        /// separators in the input are skipped the same way.
+        /// is not a digit still takes up a slot, which keeps the 0 already there, while a
+        /// separator in the input waits for the mask's next separator, so "1:2:3.4" and
+        /// "01:02:03.04" give the same time.
         /// </summary>
         private static string prvValidateTimerFormat(string pTimerStrValue) {
             // The mask is written reversed so it can be filled from its start while the input is
@@ -594,8 +595,10 @@ namespace LantaBex.Objects {
                         break;
                     if (val[j] <= '9' && val[j] >= '0')
                         newStr[i] = val[j];
+                    if (val[j] != ':' && val[j] != '.')
+                        j++;
+                } else if (j < val.Length && (val[j] == ':' || val[j] == '.'))
                     j++;
-                }
             }
             val = newStr.ToString().ToCharArray();
             Array.Reverse(val);
