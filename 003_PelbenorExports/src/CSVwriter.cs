@@ -30,6 +30,8 @@ namespace PelbenorExports
         public enExportReport ExportTo(string pFilePath, List<string> pData, out Error pErr)
         {
             m_FilePathStr = pFilePath;
+            m_Error = null;
+            m_ExportResult = enExportReport.eER_NoError;
 
             prvInitStream();
 
@@ -97,11 +99,20 @@ namespace PelbenorExports
 
         private void ThreadFuncWriteData(object pData)
         {
-            // A null or non-list argument makes the cast yield null and the foreach throws on this
-            // thread.
-            foreach (string line in pData as List<string>)
+            // A null or non-list argument makes the cast yield null, and the foreach throws like a
+            // failed write; either is reported as an export error.
+            try
             {
-                m_SW.WriteLine(line);
+                foreach (string line in pData as List<string>)
+                {
+                    m_SW.WriteLine(line);
+                }
+            }
+            catch (Exception Ex)
+            {
+                Ex.Source = this.GetType().ToString();
+                m_Error = new Error(Globals.MsgBoxWithLogOption, Ex);
+                m_ExportResult = enExportReport.eER_Error;
             }
         }
     }
