@@ -55,6 +55,7 @@ namespace PelbenorExports
 
             Type excelType = Type.GetTypeFromProgID("Excel.Application");
             _excelApplication = Activator.CreateInstance(excelType);
+            _disposed = false;
             // Get the workbooks object
             _workBooks = _excelApplication.GetType().InvokeMember("Workbooks", BindingFlags.GetProperty , null, _excelApplication, null);
 
@@ -240,7 +241,7 @@ namespace PelbenorExports
         {
             // The range is one row tall starting at pFromCol; its width follows the column
             // arithmetic in SetRange.
-            SetRange(pFromRow, 1, pFromCol, pValues.Length);            
+            SetRange(pFromRow, 1, pFromCol, pValues.Length - 1);            
             object[] values = new object[1];
             values[0] = pValues;
             try
