@@ -198,9 +198,10 @@ namespace PelbenorExports {
         private void CopyFromGridPasteToExcelThreadFunc(object Params) {
             var input = Params as CopyFromGridPasteToExlParams;
             if (ActivateExcel()) {
-                // The flag is static and shared by all instances; it stays true if anything below
+                // The flag is static and shared by all instances; it is reset even if anything below
                 // throws.
                 _busy = true;
+                try {
                 m_FilePathStr = input.FilePathStr;
                 m_ExportResult = enExportReport.eER_NoError;
                 // Converts the numeric start column into a column letter for the range calls
@@ -215,7 +216,14 @@ namespace PelbenorExports {
                 } else {
                     m_excelApplication.CloseExcel();
                 }
-                _busy = false;
+                } catch (Exception Ex) {
+                    prvBuildErrorMessageFromException(Ex);
+                    Ex.Source = GetType().ToString();
+                    _err = new Error(Globals.MsgBoxWithLogOption, Ex);
+                    m_ExportResult = enExportReport.eER_Error;
+                } finally {
+                    _busy = false;
+                }
             }
         }
 
@@ -257,8 +265,8 @@ namespace PelbenorExports {
             // first pasted row.
             pGrid.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
             pGrid.SelectAll();
-            // With no selected cells the clipboard is left unchanged, and the paste below uses
-            // whatever it already holds.
+            // With no selected cells the clipboard is cleared, so the paste below cannot use
+            // content it already held.
             if (pGrid.GetCellCount(DataGridViewElementStates.Selected) > 0) {
                 try {
                     //Add the selection to the clipboard
@@ -267,6 +275,16 @@ namespace PelbenorExports {
                 } catch (ExternalException e) {
                     prvBuildErrorMessageFromException(e);
                     //Fix for "Requested Clipboard operation did not succeed" exception
+                    e.Source = GetType().ToString();
+                    _err = new Error(Globals.MsgBoxWithLogOption, e);
+                    m_ExportResult = enExportReport.eER_Error;
+                    return;
+                }
+            } else {
+                try {
+                    Clipboard.Clear();
+                } catch (ExternalException e) {
+                    prvBuildErrorMessageFromException(e);
                     e.Source = GetType().ToString();
                     _err = new Error(Globals.MsgBoxWithLogOption, e);
                     m_ExportResult = enExportReport.eER_Error;
