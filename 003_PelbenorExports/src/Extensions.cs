@@ -30,10 +30,9 @@ namespace PelbenorExports
                     range.SetValue(parValue); break;
                 case DateTime parValue:
                     range.SetValue(parValue); break;
-                // Other types are written as text; a null value throws here because ToString is
-                // called on it.
+                // Other types are written as text; a null value leaves the cell empty.
                 default:
-                    ((IRange)range).Text = value.ToString(); break;
+                    ((IRange)range).Text = value?.ToString() ?? string.Empty; break;
             }
         }
 
