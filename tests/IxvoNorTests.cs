@@ -193,6 +193,15 @@ namespace Tests
 			Table table = Get<DataTables>(view, "dataTables").Tables["Recipes"];
 			Assert.Equal(new object[] { 5L, 6L, 7.5f }, Enumerable.Range(1, 3).Select(c => table.Cells[1, c].Fields[0].Value).ToArray());
 			Assert.Equal(new[] { "1; 1; 1", "-1", "2", "3", "Dry", "99:59:59.99" }, Row(grid, 2));
+
+			// A column with a blank cell keeps the rows below the blank in their places.
+			foreach (UltraGridCell cell in grid.Selected.Cells)
+				cell.Selected = false;
+			grid.Rows[0].Cells[4].Selected = true;
+			Clipboard.SetText("Tea\r\n\r\nCup\r\n");
+			Call(view, "timerClipboard_Tick", null, EventArgs.Empty);
+			Call(view, "prvPasteFromClipboard");
+			Assert.Equal(new object[] { "Tea", "", "Cup" }, Enumerable.Range(0, 3).Select(r => table.Cells[r, 4].Fields[0].Value).ToArray());
 		}
 
 		[Fact]

@@ -160,9 +160,10 @@ namespace IxvoNor
                     return false;
                 }
 
-                // Empty lines are dropped, so the trailing line break a spreadsheet adds makes no
-                // extra row.
-                String[] rows = clipT.Split(new String[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                // The trailing line break a spreadsheet adds is removed, so it makes no extra row;
+                // other empty lines are kept as rows.
+                if (clipT.EndsWith("\r\n")) clipT = clipT.Substring(0, clipT.Length - 2);
+                String[] rows = clipT.Split(new String[] { "\r\n" }, StringSplitOptions.None);
                 if (rows.Length == 0)
                 {
                     System.Windows.Forms.MessageBox.Show("Clipboard holds data that is not legal for this operation, operation aborted.", "Paste from Excel", MessageBoxButtons.OK,
@@ -641,9 +642,8 @@ MessageBoxIcon.Warning
                 case FieldType.Byte:
                     {
                         
-                        // Values that do not fit an Int32 throw here; negative values are shown as
-                        // an empty string.
-                        int x = Convert.ToInt32(field.Value);
+                        // Negative values are shown as an empty string.
+                        decimal x = Convert.ToDecimal(field.Value);
                         if (x >= 0) return field.Value.ToString();
                         else return "";
                         
@@ -669,7 +669,11 @@ MessageBoxIcon.Warning
                 int colCnt = 0;//cell count
                 for (int j = 0; j < pValMatrix[i].Length; j++)
                 {
-                    
+                    if (colCnt + startCellIndex >= pTable.Columns.Count())
+                    {
+                        status = false;
+                        break;
+                    }
                     try
                     {
                         // Values are converted by the type of the target column, so the same text
