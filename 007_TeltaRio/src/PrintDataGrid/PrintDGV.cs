@@ -78,6 +78,8 @@ namespace PrintDataGrid
                             toRow = ultraGrid.Selected.Cells[ultraGrid.Selected.Cells.Count - 1].Row.Index;
                             fromCol = ultraGrid.Selected.Cells[0].Column.Index;
                             toCol = ultraGrid.Selected.Cells[ultraGrid.Selected.Cells.Count - 1].Column.Index;
+                            if (fromRow > toRow) { int t = fromRow; fromRow = toRow; toRow = t; }
+                            if (fromCol > toCol) { int t = fromCol; fromCol = toCol; toCol = t; }
                         }
                     }
 
