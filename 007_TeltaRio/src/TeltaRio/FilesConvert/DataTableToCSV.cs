@@ -21,7 +21,7 @@ namespace TeltaRio.FilesConvert
                 // Header line
                 for (int col = 0; col < dt.Columns.Count; col++)
                 {
-                    writer.Write(dt.Columns[col].ColumnName);
+                    writer.Write(QuoteField(dt.Columns[col].ColumnName));
                     if (col < dt.Columns.Count - 1)
                     {
                         writer.Write(",");
@@ -35,7 +35,7 @@ namespace TeltaRio.FilesConvert
                     DataRow row = dt.Rows[rowIdx];
                     for (int col = 0; col < dt.Columns.Count; col++)
                     {
-                        writer.Write(row[col]);
+                        writer.Write(QuoteField(row[col].ToString()));
                         if (col < dt.Columns.Count - 1)
                         {
                             writer.Write(",");
@@ -47,6 +47,15 @@ namespace TeltaRio.FilesConvert
                     }
                 }
             }
+        }
+
+        private static string QuoteField(string value)
+        {
+            if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
     }
 }
