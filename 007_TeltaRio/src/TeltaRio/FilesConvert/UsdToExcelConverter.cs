@@ -171,6 +171,7 @@ namespace TeltaRio.FilesConvert
                 catch (Exception exc)
                 {
                     MessageBox.Show("Error: " + exc.Message);
+                    throw;
                 }
             }
         }
