@@ -477,7 +477,9 @@ namespace TeltaRio.FolderImport
             {
               List<string> input = new List<string>();
               input.Add(convertResult[0]);
-              input.Add(this.txtAlias.Text);
+              string alias = string.Empty;
+              this.UpdateUI(new MethodInvoker(() => { alias = this.txtAlias.Text; }));
+              input.Add(alias);
               // This is raised on the worker thread. The sender is a list of the converted path
               // and the alias text, so handlers that touch controls must marshal to the UI thread.
               this.OnPathNeedToBeAddedToTree(input, null);
