@@ -235,11 +235,14 @@ namespace SelneNex
                 if (i > 0 && lSegments[i - 1].Txt .Length > 0)
                 {
                     char l = lSegments[i - 1].Txt[lSegments[i - 1].Txt .Length - 1];
-                    if (prvIsCharShiftNumeric(l) && 
+                    // Only a neutral closing an English segment moves, to the front of the Hebrew
+                    // segment after it; a Hebrew segment keeps its own neutrals.
+                    if (lSegments[i - 1].Lang == enLanguage.eL_English &&
+                        prvIsCharShiftNumeric(l) && 
                         l != ' ')
                     {
-                        lSegments[i].Txt.Insert(0, l.ToString());
-                        lSegments[i - 1].Txt.Remove(lSegments[i - 1].Txt .Length - 1);
+                        segments[i].Txt = segments[i].Txt.Insert(0, l.ToString());
+                        segments[i - 1].Txt = segments[i - 1].Txt.Remove(segments[i - 1].Txt .Length - 1);
                     }
                 }
             }
@@ -317,7 +320,8 @@ namespace SelneNex
                 pos--;
                 sb.Append(chars[i]);
             }
-            pSegments[pSegments.Length - 1].Txt = Txt.Remove(pos - 1);
+            if (pos < Txt.Length)
+                pSegments[pSegments.Length - 1].Txt = Txt.Remove(pos);
             return sb.ToString();
         }
 
