@@ -273,6 +273,10 @@ namespace SelneNex
                         else
                             lstNewRow.Add(spCellData);
                     }
+                    else
+                    {
+                        lstNewRow.Add(DBNull.Value);
+                    }
 
                     colNum++;
                 }
