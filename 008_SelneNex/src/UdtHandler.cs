@@ -150,7 +150,7 @@ namespace SelneNex
                                     if (binOffset + 21 < 482)
                                     {
                                         List<char> listInvalidFileNameChars = new List<char>(System.IO.Path.GetInvalidFileNameChars());
-                                        while (listInvalidFileNameChars.Contains((char)chunk[binOffset]))
+                                        while (binOffset < chunk.Length && listInvalidFileNameChars.Contains((char)chunk[binOffset]))
                                             binOffset++;
                                         tableDescription = byteArrToString(chunk, binOffset, 21, true);
                                         binOffset += 21;
@@ -231,6 +231,21 @@ namespace SelneNex
 
                                 for (int n = 0; n < Int32.MaxValue; n++)
                                 {
+                                    string suffixedName = tableName + "-" + n.ToString();
+                                    if (tablesNames.ContainsKey(suffixedName) && tablesNames[suffixedName] == newTableInformation)
+                                    {
+                                        //Updating existing suffixed rs
+                                        int rowSize = tbl.RowSize();
+                                        int oldRowsCount = tbl.RowsCount;
+
+                                        tableName = suffixedName;
+                                        tbl = tablesTable[tableName];
+                                        tbl.RowsCount += rowsCount;
+
+                                        //Update the last page counters
+                                        tbl.Pages.Last().RemainigBytesCountForCurrentCollection = oldRowsCount * rowSize;
+                                        break;
+                                    }
                                     if (!tablesTable.ContainsKey(tableName + "-" + n.ToString()))
                                     {
                                         var page = tbl.Pages.Last();
