@@ -72,13 +72,21 @@ namespace Evteria.TrendChart
                 return newSelectedCurve;
             }
 
-            // Both scans use the Tag set in AddTrendToGrid as an index into DataRows. The downward
-            // scan starts at Tag and the upward one at Tag - 2, so they depend on Tag still
-            // matching the row's place.
+            // Both scans start from the selected row's current place in DataRows. The downward
+            // scan starts just below it and the upward one just above it.
             var selectedRow = m_grid.SelectedRows[0];
+            int selectedIndex = -1;
+            for (int k = 0; k < m_grid.DataRows.Count; ++k)
+            {
+                if (m_grid.DataRows[k] == selectedRow)
+                {
+                    selectedIndex = k;
+                    break;
+                }
+            }
            
             //Search For a new Selected Curve from the selected row and below
-            for (int j = m_grid.DataRows.Count, i = (int)selectedRow.Tag; i < j; ++i)
+            for (int j = m_grid.DataRows.Count, i = selectedIndex + 1; i < j; ++i)
             {
                 var row = m_grid.DataRows[i];
                 // Unlike the other loops, this one has no 10-cell test, so every data row must
@@ -92,7 +100,7 @@ namespace Evteria.TrendChart
             }
 
             //If doesn't find below - search above
-            for (int i = (int)selectedRow.Tag - 2; i >= 0; --i)
+            for (int i = selectedIndex - 1; i >= 0; --i)
             {
                 var row = m_grid.DataRows[i];
                 if ((bool)row.Cells["a"].Value)
@@ -199,8 +207,7 @@ namespace Evteria.TrendChart
                 // scale Trend.EndTime uses.
                 row.Cells["Sample Rate"].Value = (trend.SampleTime) * 100;
          
-                // Tag is DataRows.Count read just after AddNew, and the selection search uses it
-                // as a position.
+                // Tag is DataRows.Count read just after AddNew.
                 row.Tag = m_grid.DataRows.Count;
                 row.EndEdit();
                 newAdded.Add(row);
