@@ -178,6 +178,12 @@ namespace Evteria.TrendChart.Logic
                 }
                 // Modal until bw_RunWorkerCompleted closes the form.
                 m_WaitForm.ShowDialog(pOwner);
+                // The dialog can close before the worker stops; wait until it has completed.
+                while (bw.IsBusy)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             }
             finally
             {
@@ -207,7 +213,14 @@ namespace Evteria.TrendChart.Logic
             int numofcurves = pListCurves.Count + 1;
             for (j = 0; j < numofcurves - 1; j++)
             {
-                dt.Columns.Add(pListCurves[j].CurveName + " values", typeof(double));
+                string colName = pListCurves[j].CurveName + " values";
+                int k = 1;
+                while (dt.Columns.Contains(colName))
+                {
+                    colName = pListCurves[j].CurveName + "-" + k + " values";
+                    k++;
+                }
+                dt.Columns.Add(colName, typeof(double));
             }
             dt.Columns.Add("Sample Time", typeof(DateTime));
             string[] sampleRow = new string[numofcurves + 1];
@@ -238,7 +251,14 @@ namespace Evteria.TrendChart.Logic
             int numofcurves = pListCurves.Count + 1;
             for (j = 0; j < numofcurves - 1; j++)
             {
-                dt.Columns.Add(pListCurves[j].CurveName + " values", typeof(double));
+                string colName = pListCurves[j].CurveName + " values";
+                int k = 1;
+                while (dt.Columns.Contains(colName))
+                {
+                    colName = pListCurves[j].CurveName + "-" + k + " values";
+                    k++;
+                }
+                dt.Columns.Add(colName, typeof(double));
             }
             dt.Columns.Add("Sample Time", typeof(DateTime));
             int i = 0;
@@ -291,7 +311,11 @@ namespace Evteria.TrendChart.Logic
         /// </summary>
         void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            m_Canceled = e.Cancelled;
+            m_Canceled = e.Cancelled || null != e.Error;
+            if (m_Canceled)
+            {
+                dt = null;
+            }
             if (null != this.m_WaitForm)
             {
                 this.m_WaitForm.Close();
