@@ -766,13 +766,14 @@ namespace BelraRex
                     /*************************************
                         *  Iterate over the rows            *
                         *************************************/
-                    _bw.Write(iRows + i);
                     sValues = pTable.RowValuesToStringArray(i, false, false);
+                    if (sValues == null) { break; }
+                    _bw.Write(iRows + i);
                     sRow = String.Join(_columnSeparator, sValues);
                     _bw.Write(sRow);
                 }
 
-                _bw.Write((pTable.NumberOfRows + iRows));
+                _bw.Write((i + iRows));
             }
 
             return true;
