@@ -293,13 +293,12 @@ namespace Evteria.DataTables
                 if (iSeg > 0 && tmpListSegments[iSeg - 1].Txt.Length > 0)
                 {
                     ch = tmpListSegments[iSeg - 1].Txt[tmpListSegments[iSeg - 1].Txt.Length - 1];
-                    if (prvIsCharShiftNumeric(ch) && ch != ' ')
+                    // Only a neutral closing an English segment moves, to the front of the Hebrew
+                    // segment after it; a Hebrew segment keeps its own neutrals.
+                    if (tmpListSegments[iSeg - 1].Lang == enLanguage.eL_English && prvIsCharShiftNumeric(ch) && ch != ' ')
                     {
-                        // string.Insert and string.Remove return new strings and the results are
-                        // discarded here. This loop therefore leaves both the list and the
-                        // segments array unchanged.
-                        tmpListSegments[iSeg].Txt.Insert(0, ch.ToString());
-                        tmpListSegments[iSeg - 1].Txt.Remove(tmpListSegments[iSeg - 1].Txt.Length - 1);
+                        segments[iSeg].Txt = segments[iSeg].Txt.Insert(0, ch.ToString());
+                        segments[iSeg - 1].Txt = segments[iSeg - 1].Txt.Remove(segments[iSeg - 1].Txt.Length - 1);
                     }
                 }
             }
