@@ -27,14 +27,14 @@ namespace Tests
 		private static readonly DateTime Start = new DateTime(2026, 12, 13, 8, 0, 0);
 
 		/// <summary>
-		/// A trend .usd in the text layout TrendHelper and SampleHelper read: trend 3, three curves with one
+		/// A trend .usd in the text layout TrendHelper and SampleHelper read: trend 3 unless told, three curves with one
 		/// decimal digit, blocks of 100 samples, an offset table and a summary line with no newline after it.
 		/// Curve c holds the value i + c/10 at sample i.
 		/// </summary>
-		private static string WriteTrend(int samples, int sampleTime, int reportedSamples = 0)
+		private static string WriteTrend(int samples, int sampleTime, int reportedSamples = 0, int trendNumber = 3)
 		{
 			string path = Path.Combine(Path.GetTempPath(), "trend_" + Guid.NewGuid().ToString("N") + ".usd");
-			StringBuilder text = new StringBuilder("1|3|V570|" + sampleTime + "|3~\n");
+			StringBuilder text = new StringBuilder("1|" + trendNumber + "|V570|" + sampleTime + "|3~\n");
 			foreach (string name in new[] { "Temp", "Pressure", "Level" })
 				text.Append("1|1|3|100|1000|0|" + name + "~\n");
 			List<int> offsets = new List<int>();
@@ -253,6 +253,29 @@ namespace Tests
 				Assert.Equal("0", control.CurrentPageText);
 				menu.Cast<ToolStripItem>().Single(i => i.Text == "Add all curves").PerformClick();
 				Assert.Equal(3, chart.Charts[0].Series.Count);
+			});
+		}
+
+		/// <summary>With trend 3 deleted from above trend 4, a tick box still takes out its own curve, and when that was the selected curve the next ticked one below it is selected.</summary>
+		[Fact]
+		public void TickBoxesKeepTheirCurvesAfterATrendAboveIsDeleted()
+		{
+			string trend3 = WriteTrend(350, 5);
+			WithChart(trend3, (control, chart) =>
+			{
+				control.AddTrendFromFile(WriteTrend(350, 5, trendNumber: 4));
+				control.RemoveTrendFromView(trend3);
+				Xceed.Grid.GridControl grid = control.GridControl;
+				MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+				MethodInfo up = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
+				// A press on the first curve's name makes it the selected curve, and its tick box then takes it out.
+				down.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 56, 0) });
+				MouseEventArgs tick = new MouseEventArgs(MouseButtons.Left, 1, 4, 56, 0);
+				down.Invoke(grid, new object[] { tick });
+				up.Invoke(grid, new object[] { tick });
+
+				Assert.Equal(new[] { "Trend 4 - Pressure", "Trend 4 - Level" }, chart.Charts[0].Series.Select(s => s.Name));
+				Assert.Equal("Pressure", Field<CurveInfo>(Field<object>(control, "m_presenter"), "m_selectedCurveInfo").CurveName);
 			});
 		}
 

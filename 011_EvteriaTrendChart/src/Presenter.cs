@@ -800,9 +800,8 @@ namespace Evteria.TrendChart
         {
             //Get Changed row 
             Xceed.Grid.Row row = m_chartView.GridControl.SelectedRows[0];
-            // Row.Tag holds a 1-based index into DataRows. Rows that do not have exactly 10 cells
-            // are ignored.
-            Xceed.Grid.DataRow dataRow = m_chartView.GridControl.DataRows[((int)row.Tag) - 1];
+            // Rows that do not have exactly 10 cells are ignored.
+            Xceed.Grid.DataRow dataRow = (Xceed.Grid.DataRow)row;
             if (dataRow.Cells.Count != 10)
             {
                 return;
