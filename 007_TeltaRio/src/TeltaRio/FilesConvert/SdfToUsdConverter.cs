@@ -1057,6 +1057,7 @@ namespace TeltaRio.FilesConvert
                 catch (Exception exc)
                 {
                     MessageBox.Show("Error: " + exc.Message);
+                    throw;
                 }
             }
         }
