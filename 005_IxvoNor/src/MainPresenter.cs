@@ -390,7 +390,7 @@ MessageBoxIcon.Warning
                 if (table.Columns[i].FieldsCount == 1)
                 {
                     sb.Append("\"");
-                    sb.Append(table.Columns[i].Name);
+                    sb.Append(table.Columns[i].Name.Replace("\"", "\"\""));
                     sb.Append("\"");
                 }
                 else
@@ -398,7 +398,7 @@ MessageBoxIcon.Warning
                     for (int j = 0; j < table.Columns[i].FieldsCount; j++)
                     {
                         sb.Append("\"");
-                        sb.Append(table.Columns[i].Name);
+                        sb.Append(table.Columns[i].Name.Replace("\"", "\"\""));
                         sb.Append(" (");
                         sb.Append(j.ToString());
                         sb.Append(")");
@@ -426,12 +426,11 @@ MessageBoxIcon.Warning
                         // many entries as the header.
                         if (col == colCount - 1 && numOfFields == lastField - 1) //last field in row
                         {
-                            // Only STRING values are quoted; quotes inside a value are written as
-                            // they are.
+                            // Only STRING values are quoted; quotes inside a value are doubled.
                             if (table.Columns[col].Type == FieldType.String)
                             {
                                 sb.Append("\"");
-                                sb.Append(getStringValueFromField(field, table, col));
+                                sb.Append(getStringValueFromField(field, table, col).Replace("\"", "\"\""));
                                 sb.Append("\"");
                             }
                             else sb.Append(getStringValueFromField(field, table, col));
@@ -441,7 +440,7 @@ MessageBoxIcon.Warning
                             if (table.Columns[col].Type == FieldType.String)
                             {
                                 sb.Append("\"");
-                                sb.Append(getStringValueFromField(field, table, col));
+                                sb.Append(getStringValueFromField(field, table, col).Replace("\"", "\"\""));
                                 sb.Append("\"");
                                 sb.Append(sep);
 
