@@ -777,6 +777,15 @@ namespace BelraRex
         } // FillStrList(clsUsdFileServer pSdReader, Form pOwner)
 
         /// <summary>
+        /// Quotes each value that holds the separator, a double quote or a line break, doubling its
+        /// quotes, so it stays one CSV field.
+        /// </summary>
+        private static string[] prvQuoteCsvFields(string[] pValues, string pSeparator)
+        {
+            return Array.ConvertAll(pValues, v => v.Contains(pSeparator) || v.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0 ? "\"" + v.Replace("\"", "\"\"") + "\"" : v);
+        }
+
+        /// <summary>
         /// This builds the CSV lines by streaming the reader from its current position. Rows before
         /// m_FromRow are read and skipped, not fetched by index.
         /// </summary>
@@ -800,7 +809,7 @@ namespace BelraRex
             int rowCounter = 0;
 
             // Header must be added always, so we work outside "if (rowCounter >= m_FromRow..."
-            dataRows.Add(string.Join(strListSeparator, headerElems));
+            dataRows.Add(string.Join(strListSeparator, prvQuoteCsvFields(headerElems, strListSeparator)));
 
             while ((rowValues = m_UsdFileSrv.GetNextDataRow(true)) != null)
             {
@@ -808,7 +817,7 @@ namespace BelraRex
                 // at the first row past the range, so the rest of the file is not read.
                 if (rowCounter >= m_FromRow && rowCounter < m_FromRow + m_NumOfRows)
                 {
-                    dataRows.Add(string.Join(strListSeparator, rowValues));
+                    dataRows.Add(string.Join(strListSeparator, prvQuoteCsvFields(rowValues, strListSeparator)));
                 }
                 else if (rowCounter >= m_FromRow + m_NumOfRows)
                 {
