@@ -91,8 +91,8 @@ namespace Tests
 			return rec;
 		}
 
-		/// <summary>A .udt segment: a version 101 header (compressed table design, rows, creator, modify name "Log") and its data chunks.</summary>
-		internal static byte[] UdtSegment(uint uniqueNum, short rows, string names, byte[][] cols, byte[] data)
+		/// <summary>A .udt segment: a version 101 header (compressed table design, rows, creator, modify name "Log" unless told) and its data chunks.</summary>
+		internal static byte[] UdtSegment(uint uniqueNum, short rows, string names, byte[][] cols, byte[] data, string modifyName = "Log")
 		{
 			List<byte> design = new List<byte>();
 			design.AddRange(BitConverter.GetBytes((short)(6 + 26 * cols.Length)));
@@ -116,7 +116,7 @@ namespace Tests
 			header.AddRange(Encoding.ASCII.GetBytes("T1"));
 			header.AddRange(BitConverter.GetBytes((short)3));
 			header.AddRange(Encoding.ASCII.GetBytes("PLC"));	//creator
-			header.AddRange(Encoding.ASCII.GetBytes("Log"));	//modify name
+			header.AddRange(Encoding.ASCII.GetBytes(modifyName));	//modify name
 
 			byte[] segment = new byte[508 * (1 + (data.Length + 507) / 508)];
 			header.CopyTo(segment);
@@ -219,6 +219,18 @@ namespace Tests
 			string reason;
 			Assert.False(motors.Cells[0, 0].Fields[0].IsValidValue(5, out reason));
 			Assert.Throws<DataTablesExceptions>(() => log.Save(Path.Combine(m_Dir, "log.fdt"), FileType.FDT));
+		}
+
+		/// <summary>A header whose block is zeros after the creator, with no modify name, still opens, in 009 and in 008.</summary>
+		[Fact]
+		public void UdtWithoutAModifyNameOpens()
+		{
+			string path = Path.Combine(m_Dir, "log.udt");
+			WriteSdFile(path, UdtSegment(6, 1, "Tanks\0Gain\0x", new[] { ColDesign(FieldType.Float, 1) }, Swapped(1.5f), ""));
+
+			Assert.Equal(new object[] { 1.5f }, Values(new DataTables(path, FileType.UDT).Tables.Single()));
+			using (SelneNex.TablesHandler handler = SelneNex.UdtHandler.GetDataTables(path, new SelneNex.ProgressViewModel()))
+				Assert.Equal(1, handler.Tables.Single().RowsCount);
 		}
 
 		[Fact]

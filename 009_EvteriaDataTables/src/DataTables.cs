@@ -974,7 +974,7 @@ namespace Evteria.DataTables
                                 {
                                     //remove any non readable chars
                                     List<char> invalidFileNameChars = new List<char>(Path.GetInvalidFileNameChars());
-                                    while (invalidFileNameChars.Contains((char)chunkWithoutChecksum[tmpHeaderStartAddress]))
+                                    while (tmpHeaderStartAddress < chunkWithoutChecksum.Length && invalidFileNameChars.Contains((char)chunkWithoutChecksum[tmpHeaderStartAddress]))
                                     { tmpHeaderStartAddress++; }
 
                                     modifyName = byteArrToString(chunkWithoutChecksum, tmpHeaderStartAddress, 21, true);
