@@ -161,7 +161,7 @@ namespace SelneNex
                 {
                     HebCount++;
                 }
-                else if(!prvIsCharShiftNumeric(C))
+                else if(!prvIsNeutralChar(C))
                 {
                     EngCount++;
                 } 
@@ -238,7 +238,7 @@ namespace SelneNex
                     // Only a neutral closing an English segment moves, to the front of the Hebrew
                     // segment after it; a Hebrew segment keeps its own neutrals.
                     if (lSegments[i - 1].Lang == enLanguage.eL_English &&
-                        prvIsCharShiftNumeric(l) && 
+                        prvIsNeutralChar(l) && 
                         l != ' ')
                     {
                         segments[i].Txt = segments[i].Txt.Insert(0, l.ToString());
@@ -313,7 +313,7 @@ namespace SelneNex
             // yields "!.".
             for (int i = chars.Length - 1; i >= 0; i--)
             {
-                if (!prvIsCharShiftNumeric(chars[i]))
+                if (!prvIsNeutralChar(chars[i]))
                 {
                     break;
                 }
@@ -336,7 +336,7 @@ namespace SelneNex
             int RightSpcNums = pStr.Length - RightTrimStr.Length;
             RightTrimStr = pStr.Trim();
             char[] strChars = RightTrimStr.ToCharArray();
-            if (prvIsCharShiftNumeric(strChars[0]) &&
+            if (prvIsNeutralChar(strChars[0]) &&
                 prvIsNumeric(RightTrimStr))
             {
                 pStr = new String(' ', RightSpcNums) + strChars[0].ToString() + RightTrimStr;
@@ -367,7 +367,7 @@ namespace SelneNex
             lEndOfStringReached = false;
             for (var i = pStart; i < chars.Length && !lEndOfStringReached; i++)
             {
-                if (prvIsCharShiftNumeric(chars[i]))
+                if (prvIsNeutralChar(chars[i]))
                 {
                     if (i >= chars.Length - 1)
                     {
@@ -395,7 +395,7 @@ namespace SelneNex
             {
                 for (var i = pStart; i < chars.Length && !lEndOfSegment; i++)
                 {
-                    lEndOfSegment = !prvIsHebChar(chars[i]) && !prvIsCharShiftNumeric(chars[i]);
+                    lEndOfSegment = !prvIsHebChar(chars[i]) && !prvIsNeutralChar(chars[i]);
                     if (!lEndOfSegment)
                     {
                         lTmpStr.Append(chars[i]);
@@ -459,7 +459,7 @@ namespace SelneNex
         /// Space and ASCII punctuation are treated as direction-neutral. Digits, letters and '_'
         /// are not in the set.
         /// </summary>
-        private static bool prvIsCharShiftNumeric(char pChar)
+        private static bool prvIsNeutralChar(char pChar)
         {
             return (pChar == '!' || pChar == ' ' || pChar == '@' || pChar == '#' || pChar == '$' || pChar == '%' || pChar == '^' ||
                 pChar == '&' || pChar == '*' || pChar == '(' || pChar == ')' || pChar == '+' || pChar == '-' || pChar == '=' || pChar == '\\' ||

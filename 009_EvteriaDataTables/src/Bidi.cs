@@ -191,7 +191,7 @@ namespace Evteria.DataTables
 
             int hebcounter = 0, nonhebcounter = 0;
 
-            // Punctuation and spaces, as listed in prvIsCharShiftNumeric, count toward neither
+            // Punctuation and spaces, as listed in prvIsNeutralChar, count toward neither
             // side. So a string of only Hebrew letters and punctuation counts as OnlyHebrew, and a
             // string of only punctuation counts as NoHebrew.
             foreach (char ch in pSrc.ToCharArray())
@@ -200,7 +200,7 @@ namespace Evteria.DataTables
                 {
                     hebcounter++;
                 }
-                else if (!prvIsCharShiftNumeric(ch))
+                else if (!prvIsNeutralChar(ch))
                 {
                     nonhebcounter++;
                 }
@@ -295,7 +295,7 @@ namespace Evteria.DataTables
                     ch = tmpListSegments[iSeg - 1].Txt[tmpListSegments[iSeg - 1].Txt.Length - 1];
                     // Only a neutral closing an English segment moves, to the front of the Hebrew
                     // segment after it; a Hebrew segment keeps its own neutrals.
-                    if (tmpListSegments[iSeg - 1].Lang == enLanguage.eL_English && prvIsCharShiftNumeric(ch) && ch != ' ')
+                    if (tmpListSegments[iSeg - 1].Lang == enLanguage.eL_English && prvIsNeutralChar(ch) && ch != ' ')
                     {
                         segments[iSeg].Txt = segments[iSeg].Txt.Insert(0, ch.ToString());
                         segments[iSeg - 1].Txt = segments[iSeg - 1].Txt.Remove(segments[iSeg - 1].Txt.Length - 1);
@@ -362,18 +362,18 @@ namespace Evteria.DataTables
                 return "";
             }
 
-            string numericStr = pSegments[pSegments.Length - 1].Txt;
+            string segmentTxt = pSegments[pSegments.Length - 1].Txt;
 
-            char[] chars = numericStr.ToCharArray();
+            char[] chars = segmentTxt.ToCharArray();
 
-            int i = numericStr.Length;
+            int i = segmentTxt.Length;
             StringBuilder sbTmp = new StringBuilder();
 
             // Walks back from the end while the characters are punctuation or space. They are
             // collected in reverse order. For example, "ab.!" gives "!." and leaves "ab".
             for (int m = chars.Length - 1; m >= 0; m--)
             {
-                if (!prvIsCharShiftNumeric(chars[m]))
+                if (!prvIsNeutralChar(chars[m]))
                 {
                     break;
                 }
@@ -382,9 +382,9 @@ namespace Evteria.DataTables
                 sbTmp.Append(chars[m]);
             }
 
-            if (i < numericStr.Length)
+            if (i < segmentTxt.Length)
             {
-                pSegments[pSegments.Length - 1].Txt = numericStr.Remove(i);
+                pSegments[pSegments.Length - 1].Txt = segmentTxt.Remove(i);
             }
 
             return sbTmp.ToString();
@@ -410,7 +410,7 @@ namespace Evteria.DataTables
             // Applies only when the trimmed text starts with punctuation and every character
             // parses as a short digit. A leading sign makes prvIsNumeric false, so in practice
             // this branch never changes the string.
-            if (prvIsCharShiftNumeric(charArr[0]) && prvIsNumeric(trimedStr))
+            if (prvIsNeutralChar(charArr[0]) && prvIsNumeric(trimedStr))
             {
                 pStr = new string(' ', numOfEndingSpaces) + charArr[0] + trimedStr;
             }
@@ -448,7 +448,7 @@ namespace Evteria.DataTables
             // character does, and a run that is all punctuation up to the end counts as English.
             for (int i = pStart; i < charArr.Length && !pendingEnd; i++)
             {
-                if (prvIsCharShiftNumeric(charArr[i]))
+                if (prvIsNeutralChar(charArr[i]))
                 {
                     if (i >= charArr.Length - 1)
                     {
@@ -481,7 +481,7 @@ namespace Evteria.DataTables
                 for (int i = pStart; i < charArr.Length && !pendingEnd; i++)
                 {
                     // Ok, this is a mean logic but necessary..
-                    pendingEnd = !prvIsHebChar(charArr[i]) && !prvIsCharShiftNumeric(charArr[i]);
+                    pendingEnd = !prvIsHebChar(charArr[i]) && !prvIsNeutralChar(charArr[i]);
 
                     if (!pendingEnd)
                     {
@@ -550,10 +550,10 @@ namespace Evteria.DataTables
         }
 
         /// <summary>
-        /// Despite the name, this matches only ASCII punctuation and space, never digits. Both the
+        /// Direction-neutral characters: ASCII punctuation and space, never digits. Both the
         /// segmenting logic and the Hebrew props logic depend on this set.
         /// </summary>
-        private static bool prvIsCharShiftNumeric(char pChar)
+        private static bool prvIsNeutralChar(char pChar)
         {
             bool ret = (pChar == '!' || pChar == ' ' || pChar == '@' || pChar == '#' ||
                         pChar == '$' || pChar == '%' || pChar == '^' || pChar == '&' ||
