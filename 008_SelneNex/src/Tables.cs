@@ -171,7 +171,7 @@ namespace SelneNex
                                         newOffset = 0;
                                         deIndex++;
                                     }
-                                    spCellData[j] = ((byte)binData[deIndex]).ToString();
+                                    spCellData[j] = binData[deIndex].ToString();
                                     deIndex += 1;
                                     break;
                                 case FieldType.Float:

@@ -579,7 +579,7 @@ namespace Evteria.DataTables
             // Prep for swap
             trgChars = pStr.ToCharArray();
 
-            Array.Reverse((Array)trgChars);
+            Array.Reverse(trgChars);
 
             // Swap
             return new string(trgChars);
