@@ -246,14 +246,14 @@ namespace SelneNex
                                         tbl.Pages.Last().RemainigBytesCountForCurrentCollection = oldRowsCount * rowSize;
                                         break;
                                     }
-                                    if (!tablesTable.ContainsKey(tableName + "-" + n.ToString()))
+                                    if (!tablesTable.ContainsKey(suffixedName))
                                     {
                                         var page = tbl.Pages.Last();
                                         int rowSize = tbl.RowSize();
                                         page.RemainigBytesCountForCurrentCollection = tbl.RowsCount * rowSize;
                                         page.RemainingBytesCountForPage = PAGE_ROWS_COUNT * rowSize;
 
-                                        tableName = tableName + "-" + n.ToString();
+                                        tableName = suffixedName;
 
                                         tbl.Name = tableName;
                                         tablesTable.Add(tableName, tbl);
