@@ -202,20 +202,20 @@ namespace PelbenorExports {
                 // throws.
                 _busy = true;
                 try {
-                m_FilePathStr = input.FilePathStr;
-                m_ExportResult = enExportReport.eER_NoError;
-                // Converts the numeric start column into a column letter for the range calls
-                // below.
-                m_FromColumn = ExcelServices.ComputeColumnLetter(input.FromCol, 0);
-                m_FromRow = input.FromRow.ToString();
-                prvGridToExcel(input.Grid);
+                    m_FilePathStr = input.FilePathStr;
+                    m_ExportResult = enExportReport.eER_NoError;
+                    // Converts the numeric start column into a column letter for the range calls
+                    // below.
+                    m_FromColumn = ExcelServices.ComputeColumnLetter(input.FromCol, 0);
+                    m_FromRow = input.FromRow.ToString();
+                    prvGridToExcel(input.Grid);
 
-                // Only a successful paste is saved; otherwise Excel is closed without saving.
-                if (m_ExportResult == enExportReport.eER_NoError) {
-                    SaveAndExitExcel(m_FilePathStr);
-                } else {
-                    m_excelApplication.CloseExcel();
-                }
+                    // Only a successful paste is saved; otherwise Excel is closed without saving.
+                    if (m_ExportResult == enExportReport.eER_NoError) {
+                        SaveAndExitExcel(m_FilePathStr);
+                    } else {
+                        m_excelApplication.CloseExcel();
+                    }
                 } catch (Exception Ex) {
                     prvBuildErrorMessageFromException(Ex);
                     Ex.Source = GetType().ToString();
