@@ -213,14 +213,7 @@ namespace Evteria.TrendChart.Logic
             int numofcurves = pListCurves.Count + 1;
             for (j = 0; j < numofcurves - 1; j++)
             {
-                string colName = pListCurves[j].CurveName + " values";
-                int k = 1;
-                while (dt.Columns.Contains(colName))
-                {
-                    colName = pListCurves[j].CurveName + "-" + k + " values";
-                    k++;
-                }
-                dt.Columns.Add(colName, typeof(double));
+                dt.Columns.Add(prvUniqueColumnName(dt, pListCurves[j].CurveName), typeof(double));
             }
             dt.Columns.Add("Sample Time", typeof(DateTime));
             string[] sampleRow = new string[numofcurves + 1];
@@ -251,14 +244,7 @@ namespace Evteria.TrendChart.Logic
             int numofcurves = pListCurves.Count + 1;
             for (j = 0; j < numofcurves - 1; j++)
             {
-                string colName = pListCurves[j].CurveName + " values";
-                int k = 1;
-                while (dt.Columns.Contains(colName))
-                {
-                    colName = pListCurves[j].CurveName + "-" + k + " values";
-                    k++;
-                }
-                dt.Columns.Add(colName, typeof(double));
+                dt.Columns.Add(prvUniqueColumnName(dt, pListCurves[j].CurveName), typeof(double));
             }
             dt.Columns.Add("Sample Time", typeof(DateTime));
             int i = 0;
@@ -291,6 +277,20 @@ namespace Evteria.TrendChart.Logic
                 lastPctComplete = pPctComplete;
             }
         }
+        /// <summary>
+        /// "Name values", or "Name-1 values", "Name-2 values" and so on when the table already
+        /// holds that column, as the silent export names a repeated curve.
+        /// </summary>
+        private static string prvUniqueColumnName(DataTable pTable, string pCurveName)
+        {
+            string colName = pCurveName + " values";
+            for (int k = 1; pTable.Columns.Contains(colName); k++)
+            {
+                colName = pCurveName + "-" + k + " values";
+            }
+            return colName;
+        }
+
         void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // This function fires on the UI thread so it's safe to edit
