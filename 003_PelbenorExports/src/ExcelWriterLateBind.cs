@@ -265,31 +265,20 @@ namespace PelbenorExports {
             // first pasted row.
             pGrid.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
             pGrid.SelectAll();
-            // With no selected cells the clipboard is cleared, so the paste below cannot use
+            // With no selected cells the clipboard is only cleared, so the paste below cannot use
             // content it already held.
-            if (pGrid.GetCellCount(DataGridViewElementStates.Selected) > 0) {
-                try {
-                    //Add the selection to the clipboard
-                    Clipboard.Clear();
+            try {
+                //Add the selection to the clipboard
+                Clipboard.Clear();
+                if (pGrid.GetCellCount(DataGridViewElementStates.Selected) > 0)
                     Clipboard.SetDataObject(pGrid.GetClipboardContent());
-                } catch (ExternalException e) {
-                    prvBuildErrorMessageFromException(e);
-                    //Fix for "Requested Clipboard operation did not succeed" exception
-                    e.Source = GetType().ToString();
-                    _err = new Error(Globals.MsgBoxWithLogOption, e);
-                    m_ExportResult = enExportReport.eER_Error;
-                    return;
-                }
-            } else {
-                try {
-                    Clipboard.Clear();
-                } catch (ExternalException e) {
-                    prvBuildErrorMessageFromException(e);
-                    e.Source = GetType().ToString();
-                    _err = new Error(Globals.MsgBoxWithLogOption, e);
-                    m_ExportResult = enExportReport.eER_Error;
-                    return;
-                }
+            } catch (ExternalException e) {
+                prvBuildErrorMessageFromException(e);
+                //Fix for "Requested Clipboard operation did not succeed" exception
+                e.Source = GetType().ToString();
+                _err = new Error(Globals.MsgBoxWithLogOption, e);
+                m_ExportResult = enExportReport.eER_Error;
+                return;
             }
 
             try {
