@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using HtmlVarFixer;
 using SolveLor;
@@ -73,13 +74,19 @@ namespace Tests
 			Assert.Contains("/*  ", script.Value);
 			Assert.DoesNotContain("<!--", script.Value);
 			Assert.Contains("<!--", res.Substring(0, script.Index));
+			// Bytes outside ASCII come out as they went in.
+			Assert.Equal("<p>Caf\u00e9 [V1]</p>", Compile("<p>Caf\u00e9 [V1]</p>", out msg));
 		}
 
-		[Fact]
-		public void Compile_OverlongPlaceholderGivesTheError()
+		/// <summary>Overlong, and with no end sign in its block: a lone start sign in the block's middle, and one at its start.</summary>
+		[Theory]
+		[InlineData("<p>[This_Placeholder_Is_Longer_Than_35_Chars]</p>")]
+		[InlineData("<p>Press [ to go back.</p>")]
+		[InlineData("a[b")]
+		public void Compile_OverlongPlaceholderGivesTheError(string pStart)
 		{
-			string msg;
-			Compile("<p>[This_Placeholder_Is_Longer_Than_35_Chars]</p>" + new string('.', 600), out msg);
+			string msg = null;
+			Assert.True(Task.Run(() => Compile(pStart + new string('.', 600) + "[V0]", out msg)).Wait(10000), "Compile does not end");
 			Assert.Equal("File Error: found Variable with length greater than 35\nOperation aborted", msg);
 		}
 

@@ -16,10 +16,11 @@ namespace HtmlVarFixer
         /// </summary>
         internal static void Fix(VarFixerParams pParams, VarFixerSettings pSettings)
         {
-            // ASCII decoding gives one character per byte, so character counts match block sizes.
-            using (StreamReader sr = new StreamReader(pParams.SourceFilePath, Encoding.ASCII))
+            // Latin-1 reads and writes one character per byte and keeps every byte, so character
+            // counts match block sizes and non-ASCII text comes out as it went in.
+            using (StreamReader sr = new StreamReader(pParams.SourceFilePath, Encoding.GetEncoding(28591)))
             using (FileStream fs = new FileStream(pParams.DestFilePath, FileMode.Create, FileAccess.Write))
-            using (StreamWriter sw = new StreamWriter(fs))
+            using (StreamWriter sw = new StreamWriter(fs, Encoding.GetEncoding(28591)))
             {
                 try
                 {
@@ -107,8 +108,10 @@ namespace HtmlVarFixer
                         foundEnd = -1;
                     }
                     moreToFind = (foundEnd > foundBegin);
-                    // One overlong placeholder aborts the whole run.
-                    if (moreToFind && ((foundEnd - foundBegin) > pSettings.VarMaxLen))
+                    // One overlong placeholder aborts the whole run. One with no end sign in the
+                    // block runs at least to the block's end, so it is overlong when that is
+                    // farther than VarMaxLen; pushing it on would never end it.
+                    if ((moreToFind ? foundEnd : retLine.Length) - foundBegin > pSettings.VarMaxLen)
                     {
                         throw new Exception("File Error: found Variable with length greater than " + pSettings.VarMaxLen);
                     }
