@@ -325,6 +325,13 @@ namespace Tests
 			fromPlc.Tables["Limits"].Read(1, 1, 1, 5);
 			Assert.Equal("xyz", fromPlc.Tables["Limits"].Cells[1, 5].Fields[0].Value);
 			Assert.Equal(Values(recipes), Values(new DataTables(plc, DataTablesReadOptions.StructureAndValues).Tables["Recipes"]));
+			// Update writes the changed cells of its range only.
+			recipes.Cells[1, 1].Fields[0].Value = 600L;
+			recipes.Cells[2, 1].Fields[0].Value = 700L;
+			recipes.Update(1, 1, 1, 3);
+			Assert.Equal(-5, BitConverter.ToInt16(plc.DataTablesMemory, recipes.GetCellAddress(2, 1, out isPartOfProject)));
+			Assert.True(recipes.Cells[2, 1].ValueChanged);
+			Assert.False(recipes.Cells[1, 1].ValueChanged);
 		}
 	}
 }

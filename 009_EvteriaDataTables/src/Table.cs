@@ -246,10 +246,11 @@ namespace Evteria.DataTables
                     throw new System.ArgumentOutOfRangeException("col2", "'col2' must be equal or larger than col1");
 
 
-                // This query is lazy. Write clears the flags of the cells it sent, so this query
-                // re-runs and shrinks on each pass. The outer loop ends once no cell is left
-                // marked.
-                IEnumerable<Cell> remainingChangedCells = this.Cells.Where(cell => cell.ValueChanged);
+                // This query is lazy and looks only inside row1..row2 and col1..col2. Write clears
+                // the flags of the cells it sent, so this query re-runs and shrinks on each pass.
+                // The outer loop ends once no cell in the range is left marked.
+                Func<Cell, bool> isChangedInRange = cell => cell.ValueChanged && cell.RowIndex >= row1 && cell.RowIndex <= row2 && cell.ColumnIndex >= col1 && cell.ColumnIndex <= col2;
+                IEnumerable<Cell> remainingChangedCells = this.Cells.Where(isChangedInRange);
                 while (remainingChangedCells.Count() > 0)
                 {
                     //Write partial update
@@ -299,9 +300,7 @@ namespace Evteria.DataTables
 
                         if (isUpdateContinues[1])
                         {
-                            // Growing downward also stops at row2. The start cell itself may lie
-                            // outside row1..row2 and col1..col2, because the search covers the
-                            // whole table.
+                            // Growing downward also stops at row2.
                             if (lastRow < row2)
                             {
                                 bool rowToBottomIsValid = true;
@@ -331,7 +330,7 @@ namespace Evteria.DataTables
                     //write new updated part
                     Write(row, col, lastRow, lastCol);
 
-                    remainingChangedCells = this.Cells.Where(cell => cell.ValueChanged);
+                    remainingChangedCells = this.Cells.Where(isChangedInRange);
                 }
             }
             finally
