@@ -199,6 +199,15 @@ namespace Tests
 				Field<ToolStripButton>(control, "stopButton").PerformClick();
 				Pump(() => play.Enabled && messages.Count >= 4);
 				Assert.True(play.Enabled);
+
+				// Once the stopped play has ended the grid follows again: a press selects the first curve, and unticking it selects the next one.
+				Pump(() => !Field<Presenter>(control, "m_presenter").CheckWorkerBusy());
+				MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+				down.Invoke(control.GridControl, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 56, 0) });
+				MouseEventArgs tick = new MouseEventArgs(MouseButtons.Left, 1, 4, 56, 0);
+				down.Invoke(control.GridControl, new object[] { tick });
+				typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control.GridControl, new object[] { tick });
+				Assert.Equal("Pressure", ((Xceed.Grid.DataRow)control.GridControl.SelectedRows[0]).Cells["Curve Name"].Value);
 			}, null, messages);
 			Assert.Equal(enMainFormMsgCode.eMFMC_TrendPlayStart, messages[0]);
 			Assert.Equal(enMainFormMsgCode.eMFMC_TrendPlayStop, messages[1]);

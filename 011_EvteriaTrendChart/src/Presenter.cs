@@ -482,9 +482,10 @@ namespace Evteria.TrendChart
             m_playShouldContinue = true;
             while (m_playShouldContinue)
             {
-                // Check for cancelation
+                // Check for cancelation; later draws go back to updating the grid.
                 if (worker.CancellationPending)
                 {
+                    m_playShouldContinue = false;
                     break;
                 }
 
@@ -545,7 +546,11 @@ namespace Evteria.TrendChart
             ConfigLogic configLogic = new ConfigLogic();
             if (configLogic.ValidateConfigXmlExists())
             {
-                configLogic.GetTrendsFromConfig();
+                List<TrendFromConfig> trends = configLogic.GetTrendsFromConfig();
+                if (trends != null)
+                {
+                    trends.ForEach(trend => AddTrend(trend.FilePath));
+                }
                 WindowConfig windowConfig = configLogic.GetWindowConfig();
                 if (windowConfig != null)
                 {
