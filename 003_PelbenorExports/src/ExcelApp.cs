@@ -367,17 +367,13 @@ namespace PelbenorExports
             object[] p = { "General", 0, 0, Missing.Value, Missing.Value, Missing.Value, Missing.Value};
             try
             {
-                // If PasteSpecial fails a plain Paste is tried, and any error from that is
-                // ignored.
+                // If PasteSpecial fails a plain Paste is tried, and an error from that goes to the
+                // caller, which reports the export as failed.
                 _excelSheet.GetType().InvokeMember("PasteSpecial", BindingFlags.InvokeMethod, null, _excelSheet, p);
             }
             catch
             {
-                try
-                {
-                    _excelSheet.GetType().InvokeMember("Paste", BindingFlags.InvokeMethod, null, _excelSheet, null);
-                }
-                catch { }
+                _excelSheet.GetType().InvokeMember("Paste", BindingFlags.InvokeMethod, null, _excelSheet, null);
             }
         }
 
