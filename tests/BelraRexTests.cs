@@ -50,6 +50,12 @@ namespace Tests
 			return new Table { Key = -2, Name = clsSdObjects.AlarmsLogTableName, UniqueNumber = 5, PlcName = "PLC1", NumberOfRows = records.Length, Data = records.SelectMany(r => r).ToArray() };
 		}
 
+		/// <summary>Answers the size prompt of an export.</summary>
+		private static Func<Form, bool> Reply(DialogResult pAnswer)
+		{
+			return f => f.Text == "Export to Excel" && (f.DialogResult = pAnswer) == pAnswer;
+		}
+
 		private static List<string[]> ReadAll(clsUsdFileServer usd)
 		{
 			List<string[]> rows = new List<string[]>();
@@ -79,6 +85,21 @@ namespace Tests
 				Assert.Equal(new[] { "0", "-300", "1; 0", "ab", "01:01:01.01" }, rows[0]);
 				Assert.Equal(new[] { "1", "1200", "0; 1", "wxyz", "00:00:00.00" }, rows[1]);
 				Assert.Equal(3, rows.Count);
+			}
+
+			// A key goes before the appended rows as a row of its own.
+			using (clsUsdFileServer usd = new clsUsdFileServer(path))
+			{
+				usd.InitWriteSession();
+				usd.AppendData(Motors(LantaBexTests.MotorsRow(5, 0, "k", 0)), "Batch 2");
+			}
+			using (clsUsdFileServer usd = new clsUsdFileServer(path))
+			{
+				Assert.True(usd.InitForReadOp());
+				Assert.Equal(5, usd.NumberOfDataRows);
+				List<string[]> rows = ReadAll(usd);
+				Assert.Equal(new[] { "3", "Batch 2" }, rows[3]);
+				Assert.Equal(new[] { "4", "5" }, rows[4].Take(2));
 			}
 		}
 
@@ -181,6 +202,66 @@ namespace Tests
 				usd.InitForReadOp();
 				bool cut;
 				Assert.Equal(new DateTime(2024, 2, 25, 13, 4, 5), new DataFiller().FillGridSilently(usd, out cut).Rows[0]["Start Time"]);
+			}
+		}
+
+		/// <summary>A date that is not one (day "1A") stops both fills with the rows before it, and they say so.</summary>
+		[Fact]
+		public void ARowThatDoesNotConvertFailsTheFill()
+		{
+			string path = Path.Combine(m_Dir, "alarms.usd");
+			clsSdObjects writer = new clsSdObjects();
+			writer.CreateSdObject(path, Alarms(Alarm(3, 17, "Overheat", "Boiler", "High", 0x25), Alarm(4, 18, "Dry", "Pump", "Low", 0x1A)));
+			writer.StopWriteSession();
+
+			using (clsUsdFileServer usd = new clsUsdFileServer(path))
+			using (Form owner = new Form())
+			{
+				usd.InitForReadOp();
+				bool cut;
+				DataFiller silent = new DataFiller();
+				Assert.Single(silent.FillGridSilently(usd, out cut).Rows);
+				Assert.Equal(enExportReport.eER_Error, silent.FillResult);
+				owner.Show();
+				DataFiller filler = new DataFiller();
+				Assert.Single(filler.FillGrid(usd, 100, owner).Rows);
+				Assert.Equal(enExportReport.eER_Error, filler.FillResult);
+			}
+		}
+
+		/// <summary>Over 65533 rows the CSV export asks for a range; the reader is back at its place afterwards. A cancelled fill says so.</summary>
+		[Fact]
+		public void ARangeOrACancelLeavesTheReaderAndTheResultRight()
+		{
+			string path = Path.Combine(m_Dir, "motors.usd");
+			clsSdObjects writer = new clsSdObjects();
+			writer.CreateSdObject(path, Motors(Enumerable.Range(0, 70000).Select(i => LantaBexTests.MotorsRow((short)i, 0, "a", 0)).ToArray()));
+			writer.StopWriteSession();
+
+			using (clsUsdFileServer usd = new clsUsdFileServer(path))
+			using (Form owner = new Form())
+			{
+				usd.InitForReadOp();
+				owner.Show();
+				List<string> lines = null;
+				TeltaRioTableTests.Answer(() => lines = new DataFiller().FillStrList(usd, owner),
+					Reply(DialogResult.Yes),
+					f =>
+					{
+						if (!(f is frmBoundsRetriever)) return false;
+						f.Controls["txtStart"].Text = "10";
+						f.Controls["txtCount"].Text = "2";
+						((Button)f.AcceptButton).PerformClick();
+						return true;
+					});
+				Assert.Equal(new[] { "10", "11" }, lines.Skip(1).Select(l => l.Substring(0, 2)));
+				TeltaRioTableTests.Answer(() => lines = new DataFiller().FillStrList(usd, owner), Reply(DialogResult.No));
+				Assert.Equal(70001, lines.Count);
+
+				DataFiller filler = new DataFiller();
+				TeltaRioTableTests.Answer(() => filler.FillGrid(usd, 100000, owner),
+					f => f is frmProgress && (f.DialogResult = DialogResult.Cancel) == DialogResult.Cancel);
+				Assert.Equal(enExportReport.eER_Canceled, filler.FillResult);
 			}
 		}
 	}

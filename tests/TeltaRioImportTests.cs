@@ -199,6 +199,14 @@ namespace Tests
 			Assert.Contains("notes_Notes.usd' have some missing data", File.ReadAllText(result[2]));
 			Assert.StartsWith("Some USD files are corrupted or have missing data", result[3]);
 			Assert.Equal("0,first", File.ReadAllLines(Path.Combine(result[1], "DT", "DT1", "notes_Notes.csv"))[1]);
+
+			// An alarm whose date does not convert (day "1A"): its files keep the rows before it, and the result lists the file.
+			string alarms = Path.Combine(m_Dir, "alarms");
+			SdFile(Path.Combine(alarms, "ALARMS", "alarms.ual"), AlarmRow(BelraRexTests.Alarm(3, 17, "Overheat", "Boiler", "High", 0x25)), AlarmRow(BelraRexTests.Alarm(4, 18, "Dry", "Pump", "Low", 0x1A)));
+			result = Converter(alarms, ImportType.Local_Folder).Convert();
+			Assert.StartsWith("The following files could not be converted to Excel", result[3]);
+			Assert.Contains("could not be read to the end", File.ReadAllText(Path.Combine(result[1], "ALARMS", "ErrorLog.txt")));
+			Assert.Equal(2, File.ReadAllLines(Path.Combine(result[1], "ALARMS", "alarms_1.csv")).Length);
 		}
 	}
 }

@@ -217,6 +217,13 @@ namespace BelraRex
                 // RunWorkerCompleted is raised on this UI thread during the loop, so it can close
                 // the form.
                 m_WaitForm.ShowDialog(pOwner);
+                // Cancel closes the dialog before the worker stops; wait until it has completed,
+                // so that FillResult and the table are final.
+                while (bw.IsBusy)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             }// using (frmProgress frmProg = m_WaitForm = new frmProgress())
 
             // Time to view the waitform...
@@ -232,7 +239,7 @@ namespace BelraRex
             }// if (DialogResult.No == dlgResult)
 
             // dt is null if the fill never ran. It holds the rows loaded so far if the user
-            // cancelled. FillResult tells the two outcomes apart.
+            // cancelled or a row failed. FillResult tells the outcomes apart.
             return dt;
 
         }// FillGrid(clsUsdFileServer pUsdFileSrv, int pMaxNumOfRows, Form pOwner)
@@ -297,8 +304,8 @@ namespace BelraRex
         }// FillGridSilently(clsUsdFileServer pSdReader, out bool numOfRowsExceededMax)
 
         /// <summary>
-        /// This is the thread body for a silent whole-file export. Any exception is swallowed, so
-        /// dt keeps the columns and any rows added before the failure.
+        /// This is the thread body for a silent whole-file export. Any exception sets FillResult to
+        /// eER_Error, and dt keeps the columns and any rows added before the failure.
         /// </summary>
         private void prvWriteEntireFileToGridSilently(object pFileReader)
         {
@@ -398,7 +405,7 @@ namespace BelraRex
             }
             catch
             {
-                 ;
+                m_FillResult = enExportReport.eER_Error;
             }// try
 
             return;
@@ -614,10 +621,14 @@ namespace BelraRex
 
         void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Cancellation only sets Aborted. The partial dt is left in place.
+            // Cancellation and a failed row only set the result. The partial dt is left in place.
             if (e.Cancelled == true)
             {
                 m_FillResult = enExportReport.eER_Canceled;
+            }
+            else if (e.Error != null)
+            {
+                m_FillResult = enExportReport.eER_Error;
             }// if (e.Cancelled == true)
 
             if (m_WaitForm != null)
@@ -628,8 +639,8 @@ namespace BelraRex
         }// bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         
         /// <summary>
-        /// This is the thread body for the silent range export. It has no try, so a conversion
-        /// failure in Rows.Add surfaces on this thread.
+        /// This is the thread body for the silent range export. A conversion failure in Rows.Add
+        /// sets FillResult to eER_Error, as in the whole-file export.
         /// </summary>
         private void prvExportSpecifiedRowsSilently(object pRowsToExport)
         {
@@ -677,10 +688,17 @@ namespace BelraRex
                 }// if (System.Text.RegularExpressions.Regex.IsMatch(tableHeaders[i], regularExpresion) == true)
             }// for (int i = 0; i < size; i++)
 
-            for (int i = 0; i < dataRows.Count; ++i)
+            try
             {
-                dt.Rows.Add(dataRows[i]);
+                for (int i = 0; i < dataRows.Count; ++i)
+                {
+                    dt.Rows.Add(dataRows[i]);
+                }
             }
+            catch
+            {
+                m_FillResult = enExportReport.eER_Error;
+            }// try
 
         }// prvExportSpecifiedRowsSilently(object pRowsToExport)
 
@@ -755,23 +773,26 @@ namespace BelraRex
                 bw.ProgressChanged += new ProgressChangedEventHandler(bw_ProgressChanged);
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompletedCSV);
 
-                // The position is stored on every path, but it is restored below only when the
-                // whole file was exported.
+                // The worker streams the rows from here on every path, so the position is
+                // stored here and restored below.
                 pSdReader.StoreCurrPosition();
                 bw.DoWork += new DoWorkEventHandler(BW_ExportSCV);
                 bw.RunWorkerAsync();
 
                 m_WaitForm.ShowDialog(pOwner);
+                // Cancel closes the dialog before the worker stops; wait until it has completed.
+                while (bw.IsBusy)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             }// using (frmProgress frmProg = m_WaitForm = new frmProgress())
 
             // Time to view the wait form...
             System.Threading.Thread.Sleep(200);
             m_WaitForm = null;
 
-            if (DialogResult.No == dlgResult)
-            {
-                pSdReader.RestorePosition();
-            }// if (DialogResult.No == dlgResult)
+            pSdReader.RestorePosition();
 
             return m_DataRows;
         } // FillStrList(clsUsdFileServer pSdReader, Form pOwner)
@@ -859,6 +880,10 @@ namespace BelraRex
             if (e.Cancelled == true)
             {
                 m_FillResult = enExportReport.eER_Canceled;
+            }
+            else if (e.Error != null)
+            {
+                m_FillResult = enExportReport.eER_Error;
             }
             else
             {

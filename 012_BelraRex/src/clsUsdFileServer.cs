@@ -757,7 +757,10 @@ namespace BelraRex
 
                 if (!string.IsNullOrEmpty(pKey))
                 {
-                    // The key string is written between the last existing row and the new rows.
+                    // The key is written between the last existing row and the new rows, as a row
+                    // of its own with the next index, so readers take it as a row and the count
+                    // includes it.
+                    _bw.Write(iRows++);
                     _bw.Write(pKey);
                 }
 

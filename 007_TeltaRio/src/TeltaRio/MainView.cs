@@ -569,7 +569,9 @@ namespace TeltaRio
                     DataFiller filler = new DataFiller();
                     DataTable dt = filler.FillGrid(pDataReader, ExcelWriterLateBind.MaxNumOfRowsSupported, this);
 
-                    if (dt != null)
+                    // A cancelled or failed fill returns the rows read so far; only a whole table
+                    // is exported.
+                    if (dt != null && filler.FillResult == enExportReport.eER_NoError)
                     {
                         enExportReport report = enExportReport.eER_NoError;
                         string lastError = "";

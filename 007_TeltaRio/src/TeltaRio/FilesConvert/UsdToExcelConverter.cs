@@ -103,13 +103,22 @@ namespace TeltaRio.FilesConvert
                     {
                         if (pSdFileSrv.InitForReadOp())
                         {
-                            prvExportTableToExcel(pExlFileName, pSdFileSrv, 1, 1, out numOfRowsExceededMax);
+                            bool readToTheEnd = prvExportTableToExcel(pExlFileName, pSdFileSrv, 1, 1, out numOfRowsExceededMax);
                             if (numOfRowsExceededMax)
                             {
                                 string filePath = "ErrorLog.txt";
                                 using (StreamWriter sw = File.AppendText(_dstFolder + "\\" + filePath))
                                 {
                                     sw.WriteLine("The file '" + pSrcFilePath + "' could not be exported to Excel because the number of rows exceeds the maximum number of rows allowed in XLSX file (1048576 rows)");
+                                }
+                            }
+                            if (!readToTheEnd)
+                            {
+                                // Listed with the files that could not be converted, as above.
+                                numOfRowsExceededMax = true;
+                                using (StreamWriter sw = File.AppendText(_dstFolder + "\\ErrorLog.txt"))
+                                {
+                                    sw.WriteLine("The file '" + pSrcFilePath + "' could not be read to the end, so its Excel and CSV files hold only the rows before the error.");
                                 }
                             }
                         }
@@ -222,7 +231,8 @@ namespace TeltaRio.FilesConvert
         /// <param name="pFromRow">First row in the sheet.</param>
         /// <param name="pFromCol">First column in the sheet.</param>
         /// <param name="numOfRowsExceededMax">Set when the rows don't fit in an XLSX file.</param>
-        private void prvExportTableToExcel(string pExlFileName, clsUsdFileServer pSdFileSrv, int pFromRow, int pFromCol, out bool numOfRowsExceededMax)
+        /// <returns>False when a row could not be read, so the files hold the rows before it.</returns>
+        private bool prvExportTableToExcel(string pExlFileName, clsUsdFileServer pSdFileSrv, int pFromRow, int pFromCol, out bool numOfRowsExceededMax)
         {
             var gridFiller = new DataFiller();
             numOfRowsExceededMax = false;
@@ -240,6 +250,7 @@ namespace TeltaRio.FilesConvert
                     dt.Dispose();
                 dt = null;
             }
+            return gridFiller.FillResult == VelmeVan.enExportReport.eER_NoError;
         }
         #endregion
         #endregion
