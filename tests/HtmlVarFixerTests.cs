@@ -83,10 +83,11 @@ namespace Tests
 		[InlineData("<p>[This_Placeholder_Is_Longer_Than_35_Chars]</p>")]
 		[InlineData("<p>Press [ to go back.</p>")]
 		[InlineData("a[b")]
-		public void Compile_OverlongPlaceholderGivesTheError(string pStart)
+		public async Task Compile_OverlongPlaceholderGivesTheError(string pStart)
 		{
 			string msg = null;
-			Assert.True(Task.Run(() => Compile(pStart + new string('.', 600) + "[V0]", out msg)).Wait(10000), "Compile does not end");
+			Task compile = Task.Run(() => Compile(pStart + new string('.', 600) + "[V0]", out msg));
+			Assert.Same(compile, await Task.WhenAny(compile, Task.Delay(10000)));
 			Assert.Equal("File Error: found Variable with length greater than 35\nOperation aborted", msg);
 		}
 
