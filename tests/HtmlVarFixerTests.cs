@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Windows.Forms;
 using HtmlVarFixer;
 using SolveLor;
@@ -83,11 +83,12 @@ namespace Tests
 		[InlineData("<p>[This_Placeholder_Is_Longer_Than_35_Chars]</p>")]
 		[InlineData("<p>Press [ to go back.</p>")]
 		[InlineData("a[b")]
-		public async Task Compile_OverlongPlaceholderGivesTheError(string pStart)
+		public void Compile_OverlongPlaceholderGivesTheError(string pStart)
 		{
 			string msg = null;
-			Task compile = Task.Run(() => Compile(pStart + new string('.', 600) + "[V0]", out msg));
-			Assert.Same(compile, await Task.WhenAny(compile, Task.Delay(10000)));
+			Thread compile = new Thread(() => Compile(pStart + new string('.', 600) + "[V0]", out msg)) { IsBackground = true };
+			compile.Start();
+			Assert.True(compile.Join(10000), "Compile does not end");
 			Assert.Equal("File Error: found Variable with length greater than 35\nOperation aborted", msg);
 		}
 
