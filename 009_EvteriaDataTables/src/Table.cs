@@ -249,8 +249,8 @@ namespace Evteria.DataTables
                 // This query is lazy and looks only inside row1..row2 and col1..col2. Write clears
                 // the flags of the cells it sent, so this query re-runs and shrinks on each pass.
                 // The outer loop ends once no cell in the range is left marked.
-                Func<Cell, bool> isChangedInRange = cell => cell.ValueChanged && cell.RowIndex >= row1 && cell.RowIndex <= row2 && cell.ColumnIndex >= col1 && cell.ColumnIndex <= col2;
-                IEnumerable<Cell> remainingChangedCells = this.Cells.Where(isChangedInRange);
+                IEnumerable<Cell> remainingChangedCells = Enumerable.Range(row1, row2 - row1 + 1)
+                    .SelectMany(i => Rows[i].Cells.Skip(col1).Take(col2 - col1 + 1)).Where(cell => cell.ValueChanged);
                 while (remainingChangedCells.Count() > 0)
                 {
                     //Write partial update
@@ -329,8 +329,6 @@ namespace Evteria.DataTables
                     }
                     //write new updated part
                     Write(row, col, lastRow, lastCol);
-
-                    remainingChangedCells = this.Cells.Where(isChangedInRange);
                 }
             }
             finally
